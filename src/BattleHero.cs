@@ -138,6 +138,6 @@ public class BattleHero : BattleCharacter
     public override void CalcHpBar()
     {
         base.CalcHpBar();
-        hpText.text = status.nowHp + "/" + status.statusList[(int)Status.HP];
+        hpText.text = status.nowHp + "/" + status.statusList[(int)ST.MAX_HP];
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.Advertisements;
 using UnityEngine.UI;
 
 /// <summary>
@@ -18,7 +17,7 @@ public class BattlePanel : PanelParent
 		this.deathEffect.transform.localPosition = this.bEnemy.transform.localPosition;
 		this.deathEffect.SetActive(true);
 		this.bEnemy.gameObject.SetActive(false);
-		SavableSingleton<SaveData>.Instance.playerSaveData.totalEnemyCount += 1L;
+		SavableSingleton<SaveData>.Instance.playerSaveData.totalEnemyCount += 1;
 		if (this.isBossBool)
 		{
 			if (BossObject.isMugenBoss)
@@ -30,7 +29,7 @@ public class BattlePanel : PanelParent
 			SavableSingleton<SaveData>.Instance.heroSaveData.endCount += CommonCanvas.s_CommonCanvas.bossMasterTable.All[this.bossObject.bossTableNumber].PlusCount;
 			SavableSingleton<SaveData>.Instance.bossGekihaList[this.bossObject.bossTableNumber] = 1;
 			SavableSingleton<SaveData>.Instance.heroSaveData.bossCount++;
-			SavableSingleton<SaveData>.Instance.playerSaveData.totalBossCount += 1L;
+			SavableSingleton<SaveData>.Instance.playerSaveData.totalBossCount += 1;
 			this.bossObject.gameObject.SetActive(false);
 		}
 		SavableSingleton<SaveData>.Instance.moneyData.gold += (long)this.bEnemy.goldAmount;
@@ -400,20 +399,20 @@ public class BattlePanel : PanelParent
 		this.nigeruCost = SavableSingleton<SaveData>.Instance.moneyData.gold / 10L;
 		this.nigeruCostText.text = "x " + this.nigeruCost;
 		this.battleText.gameObject.SetActive(true);
-		SavableSingleton<SaveData>.Instance.playerSaveData.totalBattleCount += 1L;
+		SavableSingleton<SaveData>.Instance.playerSaveData.totalBattleCount += 1;
 		SavableSingleton<SaveData>.Instance.heroSaveData.battleCount++;
 		// Each fight started costs one lifespan point before it is won or lost.
 		SavableSingleton<SaveData>.Instance.heroSaveData.endCount--;
 		// Both branches save the same position.
 		if (CommonCanvas.s_CommonCanvas.CalcEndCount() <= 0)
 		{
-			SavableSingleton<SaveData>.Instance.heroSaveData.heroPosX = (double)Hero.s_hero.transform.position.x;
-			SavableSingleton<SaveData>.Instance.heroSaveData.heroPosY = (double)Hero.s_hero.transform.position.y;
+			SavableSingleton<SaveData>.Instance.heroSaveData.heroPosX = (float)Hero.s_hero.transform.position.x;
+			SavableSingleton<SaveData>.Instance.heroSaveData.heroPosY = (float)Hero.s_hero.transform.position.y;
 		}
 		else
 		{
-			SavableSingleton<SaveData>.Instance.heroSaveData.heroPosX = (double)Hero.s_hero.transform.position.x;
-			SavableSingleton<SaveData>.Instance.heroSaveData.heroPosY = (double)Hero.s_hero.transform.position.y;
+			SavableSingleton<SaveData>.Instance.heroSaveData.heroPosX = (float)Hero.s_hero.transform.position.x;
+			SavableSingleton<SaveData>.Instance.heroSaveData.heroPosY = (float)Hero.s_hero.transform.position.y;
 		}
 		SavableSingleton<SaveData>.Instance.heroSaveData.battleLimit = 100f;
 		SavableSingleton<SaveData>.Instance.Save();
@@ -627,7 +626,7 @@ public class BattlePanel : PanelParent
 	/// </summary>
 	public void Hukkatu()
 	{
-		SavableSingleton<SaveData>.Instance.moneyData.crystal -= 1L;
+		SavableSingleton<SaveData>.Instance.moneyData.crystal -= 1;
 		if (BattlePanel.s_isTaisen)
 		{
 			SoundManager.Instance.PlayBGM(9);
@@ -642,7 +641,7 @@ public class BattlePanel : PanelParent
 			{
 				SoundManager.Instance.PlayBGM(9);
 			}
-			SavableSingleton<SaveData>.Instance.heroSaveData.endCount += 2L;
+			SavableSingleton<SaveData>.Instance.heroSaveData.endCount += 2;
 		}
 		Header.s_header.SetMoneyText();
 		this.bHero.Init();

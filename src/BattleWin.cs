@@ -47,7 +47,7 @@ public class BattleWin : MonoBehaviour
 				}
 				else
 				{
-					SavableSingleton<SaveData>.Instance.bukiSaveDataList[num].plusAmount += 1L;
+					SavableSingleton<SaveData>.Instance.bukiSaveDataList[num].plusAmount += 1;
 					this.newImageObject.SetActive(false);
 				}
 			}
@@ -80,7 +80,7 @@ public class BattleWin : MonoBehaviour
 				}
 				else
 				{
-					SavableSingleton<SaveData>.Instance.bouguSaveDataList[num].plusAmount += 1L;
+					SavableSingleton<SaveData>.Instance.bouguSaveDataList[num].plusAmount += 1;
 					this.newImageObject.SetActive(false);
 				}
 			}
@@ -113,7 +113,7 @@ public class BattleWin : MonoBehaviour
 				}
 				else
 				{
-					SavableSingleton<SaveData>.Instance.akuseSaveDataList[num].plusAmount += 1L;
+					SavableSingleton<SaveData>.Instance.akuseSaveDataList[num].plusAmount += 1;
 					this.newImageObject.SetActive(false);
 				}
 			}
@@ -130,7 +130,7 @@ public class BattleWin : MonoBehaviour
 				float per = UnityEngine.Random.Range(0f, 100f);
 				if (per <= 30f)
 				{
-					SavableSingleton<SaveData>.Instance.moneyData.crystal += 1L;
+					SavableSingleton<SaveData>.Instance.moneyData.crystal += 1;
 					this.getSunatokei.gameObject.SetActive(true);
 					SavableSingleton<SaveData>.Instance.Save();
 				}
@@ -144,7 +144,7 @@ public class BattleWin : MonoBehaviour
 				float per2 = UnityEngine.Random.Range(0f, 100f);
 				if (per2 <= 1.8f)
 				{
-					SavableSingleton<SaveData>.Instance.moneyData.crystal += 1L;
+					SavableSingleton<SaveData>.Instance.moneyData.crystal += 1;
 					this.getSunatokei.gameObject.SetActive(true);
 					SavableSingleton<SaveData>.Instance.Save();
 				}

@@ -153,3 +153,13 @@ public class CharaStatus {
 	}
 
 }
+
+/// <summary>
+/// Index of each stat in statusList: HP, ATK, DEF, SPEED (CritRate follows at 4).
+/// </summary>
+public enum ST {
+	MAX_HP,
+	ATK,
+	DEF,
+	SPEED
+}

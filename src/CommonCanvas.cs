@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using Dream.InAppPurchasing;
-using Dream.Ads;
 
 /// <summary>
 /// Persistent top-level canvas: the first instance survives scene loads and owns master tables,

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Dream.Takeon;
-using Dream.Network;
 
 /// <summary>
 /// Persistent single fade overlay used to cover panel swaps when entering battles.
