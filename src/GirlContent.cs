@@ -2,8 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// One row of the girl list. A girl not yet found is shown masked and cannot be tapped; the
-/// current hero girl is marked and cannot be chosen again.
+/// One row of the girl list. A girl not yet found is shown masked and cannot be tapped.
 /// </summary>
 public class GirlContent : MonoBehaviour
 {
@@ -47,16 +46,8 @@ public class GirlContent : MonoBehaviour
 			}
 			this.statusText.text = GirlContent.SetStatusText(girlMaster);
 			this.girlImage.sprite = Resources.LoadAll<Sprite>("Hero/" + this.listIndex)[0];
-			if (this.listIndex == SavableSingleton<SaveData>.Instance.heroSaveData.girlNumber)
-			{
-				this.thisImage.color = new Color32(0, byte.MaxValue, 65, byte.MaxValue);
-				this.thisButton.interactable = false;
-			}
-			else
-			{
-				this.thisImage.color = new Color32(byte.MaxValue, byte.MaxValue, byte.MaxValue, byte.MaxValue);
-				this.thisButton.interactable = true;
-			}
+			this.thisImage.color = new Color32(byte.MaxValue, byte.MaxValue, byte.MaxValue, byte.MaxValue);
+			this.thisButton.interactable = true;
 		}
 		else
 		{

@@ -28,6 +28,12 @@ public class Header : MonoBehaviour {
 		s_header = this;
 	}
 
+	//お金と余命は最初から表示しておく
+	void Start() {
+		SetMoneyText();
+		SetEndCountText();
+	}
+
 	public void SetMoneyText() {
 		goldText.text = SavableSingleton<SaveData>.Instance.moneyData.gold + " G";
 		crystalText.text = "x " + SavableSingleton<SaveData>.Instance.moneyData.crystal;
