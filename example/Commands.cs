@@ -2,6 +2,7 @@
 //   walk X Y                 the finger down for one frame on the screen point that shows world point X,Y, then up
 //   wait SECONDS             frames run for that long
 //   press OBJECT METHOD [ARG] what a UI button bound to that handler does (see Press)
+//   type OBJECT TEXT         the text typed into the input field OBJECT
 //   show                     every active Text as "name: text"
 //   quit
 // Blank lines and lines starting with # are skipped.
@@ -36,6 +37,12 @@ public static class Commands
 			case "press":
 				if (w.Length < 3) break;
 				Press(w[1], w[2], w.Length > 3 ? string.Join(" ", w.Skip(3)) : null, output);
+				return true;
+			case "type":
+				if (w.Length < 2) break;
+				InputField field = GameObject.Find(w[1])?.GetComponent<InputField>();
+				if (field == null) output.WriteLine("error: no active input field " + w[1]);
+				else field.text = string.Join(" ", w.Skip(2));
 				return true;
 			case "show":
 				foreach (Text t in UnityEngine.Object.FindObjectsOfType<Text>())
