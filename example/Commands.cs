@@ -1,7 +1,7 @@
 // Typed commands, one a line, as a player's finger and eyes would give them:
 //   walk X Y                 the finger down for one frame on the screen point that shows world point X,Y, then up
 //   wait SECONDS             frames run for that long
-//   press OBJECT METHOD [ARG] what a UI button bound to that handler does (see Press)
+//   press OBJECT METHOD [ARG] what a UI button bound to that handler does (see Press); OBJECT#N is the N-th row of that name
 //   type OBJECT TEXT         the text typed into the input field OBJECT
 //   show                     every active Text as "name: text"
 //   quit
@@ -62,7 +62,10 @@ public static class Commands
 	/// interactable does nothing.</summary>
 	static void Press(string objectName, string method, string arg, TextWriter output)
 	{
-		GameObject go = GameObject.Find(objectName);
+		// NAME#N is the N-th (from 0) active object of that name, for rows made from one prefab
+		string[] part = objectName.Split('#');
+		GameObject go = part.Length < 2 ? GameObject.Find(objectName) : UnityEngine.Object.FindObjectsOfType<Transform>()
+			.Select(t => t.gameObject).Where(g => g.name == part[0]).ElementAtOrDefault(int.Parse(part[1]));
 		if (go == null)
 		{
 			output.WriteLine("error: no active object " + objectName);

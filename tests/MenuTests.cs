@@ -98,8 +98,6 @@ public class MenuTests
 		Assert.False(C.petPanel.gameObject.activeSelf);
 	}
 
-	/// <summary>Row 1 can't be reached by name (every row is "GirlContent(Clone)" and press takes the first), so
-	/// the test calls the handler a tap on row 1 calls.</summary>
 	[Fact]
 	public void ChoosingAFoundGirl()
 	{
@@ -113,7 +111,7 @@ public class MenuTests
 		Assert.Equal("Midori", rows[1].girlNameText.text);
 		Assert.True(rows[1].thisButton.interactable);
 
-		rows[1].PressSelfGirl();
+		Do("press GirlContent(Clone)#1 PressSelfGirl");
 		Assert.Equal(1, Game.Save.heroSaveData.girlNumber);
 		Assert.NotSame(before, C.nowGirlImageList);
 		Assert.Equal(Resources.LoadAll<Sprite>("Hero/1").Length, C.nowGirlImageList.Length);
