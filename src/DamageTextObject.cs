@@ -2,8 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// A damage number taken from a Pool; it turns itself off when its animation ends, which returns
-/// it to the pool.
+/// A damage number taken from a Pool.
 /// </summary>
 public class DamageTextObject : MonoBehaviour {
 
@@ -11,10 +10,5 @@ public class DamageTextObject : MonoBehaviour {
 
 	public void SetText(string t) {
 		text.text = t;
-	}
-
-	//アニメーションの最後に呼ばれる
-	public void SelfClose() {
-		gameObject.SetActive(false);
 	}
 }
