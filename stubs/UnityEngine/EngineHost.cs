@@ -422,11 +422,6 @@ namespace UnityEngine
 			return r;
 		}
 
-		internal static void StopRoutines(MonoBehaviour owner)
-		{
-			foreach (var r in routines) if (r.owner == owner) r.done = true;
-		}
-
 		/// <summary>Runs until the next yield: null waits a frame, WaitForSeconds its time, an IEnumerator runs
 		/// nested, a Coroutine is waited for.</summary>
 		static void Step(Coroutine r)
@@ -470,8 +465,6 @@ namespace UnityEngine
 			if (m is null) Debug.LogError("Trying to Invoke method: " + target.GetType().Name + "." + methodName + " couldn't be called.");
 			else invokes.Add((target, m, time + seconds, frameCount));
 		}
-
-		internal static void CancelInvokes(MonoBehaviour target) => invokes.RemoveAll(i => i.target == target);
 
 		static void RunInvokes()
 		{

@@ -232,12 +232,8 @@ namespace UnityEngine
 			return StartCoroutine((IEnumerator)EngineHost.Call(this, m));
 		}
 
-		public void StopAllCoroutines() => EngineHost.StopRoutines(this);
-
 		/// <summary>Calls the named method (private ones too) after that many seconds.</summary>
 		public void Invoke(string methodName, float time) => EngineHost.AddInvoke(this, methodName, time);
-
-		public void CancelInvoke() => EngineHost.CancelInvokes(this);
 	}
 
 	public class Transform : Component, IEnumerable

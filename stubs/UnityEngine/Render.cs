@@ -34,10 +34,7 @@ namespace UnityEngine
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
 	}
 
-	public class RenderTexture : Texture
-	{
-		public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
-	}
+	public class RenderTexture : Texture { }
 
 	/// <summary>Keeps the shader values set on it.</summary>
 	public class Material : Object
@@ -90,9 +87,6 @@ namespace UnityEngine
 
 		public void Play() => isPlaying = clip is not null;
 		public void Stop() => isPlaying = false;
-		/// <summary>The clip given to PlayOneShot last (for a host to read).</summary>
-		public AudioClip lastOneShot { get; private set; }
-
-		public void PlayOneShot(AudioClip clip, float volumeScale = 1f) => lastOneShot = clip;
+		public void PlayOneShot(AudioClip clip) { }
 	}
 }

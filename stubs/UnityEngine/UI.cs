@@ -1,21 +1,6 @@
 // Stand-in for the Unity engine's UI (not the real engine): UnityEngine.UI's Graphic, Image, RawImage, Text,
-// Selectable, Button, Toggle, Outline and Mask, and the UnityEvent a Toggle reports through. Nothing is drawn;
+// Selectable, Button, Toggle, Outline and Mask. Nothing is drawn;
 // they keep the values the game's scripts set.
-using System.Collections.Generic;
-
-namespace UnityEngine.Events
-{
-	public delegate void UnityAction<T0>(T0 arg0);
-
-	public class UnityEvent<T0>
-	{
-		readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
-
-		public void AddListener(UnityAction<T0> call) => listeners.Add(call);
-		public void RemoveListener(UnityAction<T0> call) => listeners.Remove(call);
-		public void Invoke(T0 arg0) { foreach (var l in listeners.ToArray()) l(arg0); }
-	}
-}
 
 namespace UnityEngine.UI
 {
@@ -58,18 +43,7 @@ namespace UnityEngine.UI
 
 	public class Toggle : Selectable
 	{
-		public class ToggleEvent : Events.UnityEvent<bool> { }
-
-		bool isOnField = true;
-
-		/// <summary>Tells onValueChanged when the value changes, as a tap would.</summary>
-		public ToggleEvent onValueChanged = new ToggleEvent();
-
-		public bool isOn
-		{
-			get => isOnField;
-			set { if (isOnField == value) return; isOnField = value; onValueChanged.Invoke(value); }
-		}
+		public bool isOn = true;
 	}
 
 	public class Outline : MonoBehaviour { }
