@@ -53,6 +53,8 @@ public class GameEndPanel : PanelParent {
 	public void MoveTengoku() {
 		// Cleared before loading the scene so panels there can open.
 		CommonCanvas.isSomeThingPanelOpen = false;
+		CommonCanvas.s_CommonCanvas.SetSceneData("Tengoku");
+		SelfClose();
 		SceneManager.LoadScene("Tengoku");
 	}
 }

@@ -69,12 +69,17 @@ public class TengokuTests
 	[Fact]
 	public void GameOver_ShowsResults_SharesRegistersAndGoesToTengoku()
 	{
+		// the last day's battle won; closing its result opens the game-over panel
 		Game.Start();
 		Game.Run("wait 1");
+		Game.Save.heroSaveData.battleLimit = 1f;
+		Game.Save.heroSaveData.endCount = 1;
+		Game.Run("walk 0 -1", "wait 1.5", "press BattleStartButton BattleStart", "wait 4");
+		Assert.True(CommonCanvas.s_CommonCanvas.battlePanel.battleWin.gameObject.activeSelf);
 		var p = Game.Save.playerSaveData;
 		p.maxLevel = 1234; p.totalBattleCount = 7; p.totalBossCount = 2; p.totalEnemyCount = 9;
 		Hero.s_hero.status.level = 999;
-		CommonCanvas.s_CommonCanvas.OpenGameEndPanel();
+		Game.Run("press ResultCloseButton SelfClose");
 
 		GameResult r = CommonCanvas.s_CommonCanvas.gameEndPanel.gameResultPanel;
 		Assert.Equal(new[] { "Lv.1234", "7", "2", "9" }, new[] { r.maxLevelText.text, r.battleCountText.text, r.bossCountText.text, r.enemyCountText.text });
@@ -96,6 +101,9 @@ public class TengokuTests
 
 		Game.Run("press TengokuButton MoveTengoku", "wait 1");
 		Assert.Equal("Tengoku", EngineHost.CurrentScene);
+		Assert.Equal("Tengoku", Game.Save.heroSaveData.nowStageName);
+		Assert.Equal(Vector3.zero, Hero.s_hero.transform.position);
+		Assert.DoesNotContain("maxLevelText", Game.Run("show"));
 		Assert.Equal(1, TengokuCanvas.isGotDataBoolInt);
 		TourokuHeroData d = Assert.Single(TengokuCanvas.dList);
 		Assert.Equal(("Taro", "Come at me", 1000), (d.heroName, d.serihu, d.level));
