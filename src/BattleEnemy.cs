@@ -94,8 +94,8 @@ public class BattleEnemy : BattleCharacter
 			dropRate *= 10;
 		}
 
-		// Uses <= with an integer roll of 0 to 99, so a rate of 0 still drops on a roll of 0.
-		if (dropRand <= dropRate) 
+		// An integer roll of 0 to 99 against the rate, so a rate of 0 never drops.
+		if (dropRand < dropRate) 
 		{
 			//ドロップする時は何を落とすか渡す
 			this.isDrop = true;
@@ -209,7 +209,7 @@ public class BattleEnemy : BattleCharacter
 		float dropRand = Random.Range (0, 100);
 		
 
-		if(dropRand<=enemyMaster.DropRate)
+		if(dropRand<enemyMaster.DropRate)
 		{
 			//ドロップ有
 
@@ -275,7 +275,7 @@ public class BattleEnemy : BattleCharacter
 
 		float dropRate = 10;//対戦時はドロップ率10%
 
-		if (dropRand <= dropRate) 
+		if (dropRand < dropRate) 
 		{
 			//ドロップする時は何を落とすか渡す
 
@@ -381,12 +381,10 @@ public class BattleEnemy : BattleCharacter
 		{
 			isCriticalBool = true;
 
-			// Casting to int cuts the value to 32 bits, and the Random.Range cast below does the
-			// same.
-			atkKeisan = (int)(atkKeisan * CommonCanvas.s_CommonCanvas.battlePanel.battleStatus.enemyCriRate);
+			atkKeisan = (long)(atkKeisan * CommonCanvas.s_CommonCanvas.battlePanel.battleStatus.enemyCriRate);
 		}
 
-		atkKeisan = (int)Random.Range(atkKeisan,atkKeisan*1.2f);
+		atkKeisan = (long)Random.Range(atkKeisan,atkKeisan*1.2f);
 		
 		CommonCanvas.s_CommonCanvas.battlePanel.bHero.Damage (isCriticalBool,atkKeisan);
 		

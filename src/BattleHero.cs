@@ -89,12 +89,11 @@ public class BattleHero : BattleCharacter
         if(ran <= CommonCanvas.s_CommonCanvas.battlePanel.battleStatus.heroCritical)
         {
             isCritical = true;
-            // The cast to int truncates, and a product above int range will not survive it.
-            nowAtk = (int)(nowAtk * CommonCanvas.s_CommonCanvas.battlePanel.battleStatus.heroCriRate);
+            nowAtk = (long)(nowAtk * CommonCanvas.s_CommonCanvas.battlePanel.battleStatus.heroCriRate);
         }
 
         //ダメージ計算
-        nowAtk = (int)Random.Range(nowAtk, nowAtk * 1.2f);
+        nowAtk = (long)Random.Range(nowAtk, nowAtk * 1.2f);
 
         //ダメージを与える
         CommonCanvas.s_CommonCanvas.battlePanel.bEnemy.Damage(isCritical, nowAtk);

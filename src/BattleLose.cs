@@ -21,8 +21,10 @@ public class BattleLose : MonoBehaviour
 
     void Update()
     {
-        // Refreshed every frame so crystals bought in the shop show while this screen is open.
+        // Refreshed every frame so crystals bought in the shop show, and allow revival, while this
+        // screen is open.
         haveCrystalText.text = ": " + SavableSingleton<SaveData>.Instance.moneyData.crystal;
+        hukkatuButton.interactable = SavableSingleton<SaveData>.Instance.moneyData.crystal > 0;
     }
 
     public void PressShopButton()
@@ -35,8 +37,7 @@ public class BattleLose : MonoBehaviour
         // Passes the shop button to IPCheck.CheckIP before the screen is shown.
         IPCheck.CheckIP(shopButton.gameObject);
         haveCrystalText.text = ": " + SavableSingleton<SaveData>.Instance.moneyData.crystal;
-        // Zero or negative crystals disable revival; the state is set only here, so a purchase
-        // made after Init does not re-enable it.
+        // Zero or negative crystals disable revival; Update enables it once crystals are bought.
         if(SavableSingleton<SaveData>.Instance.moneyData.crystal <= 0)
         {
             hukkatuButton.interactable = false;

@@ -119,6 +119,7 @@ public class BattleWin : MonoBehaviour
 			}
 			SavableSingleton<SaveData>.Instance.Save();
 			this.getObject.SetActive(true);
+			this.getSunatokei.gameObject.SetActive(false);
 		}
 		else
 		{

@@ -139,7 +139,7 @@ public class CommonCanvas : MonoBehaviour {
 		// 再起動してしまった時の保険をかける
 		if (SavableSingleton<SaveData>.Instance.playerSaveData.verString != Application.version) {
 			if (SavableSingleton<SaveData>.Instance.moneyData.gold < 0) {
-				SavableSingleton<SaveData>.Instance.moneyData.gold *= 1;
+				SavableSingleton<SaveData>.Instance.moneyData.gold *= -1;
 			}
 			SavableSingleton<SaveData>.Instance.playerSaveData.verString = Application.version;
 			SavableSingleton<SaveData>.Instance.Save();

@@ -31,6 +31,9 @@ public class GatyaPanel : PanelParent
     /// to 5 throws.
     /// </summary>
     private void StarRateFuriwake() {
+        bukiRateList.Clear();
+        bouguRateList.Clear();
+        akuseRateList.Clear();
         for (int i = 0; i < 5; i++) {
             List<int> list = new List<int>();
             bukiRateList.Add(list);
@@ -60,9 +63,7 @@ public class GatyaPanel : PanelParent
     }
 
     public void GatyaPanelInit(int gatyaCount, bool isRare) {
-        // The buckets are appended to on every call and never cleared. Repeated opens add extra
-        // empty buckets after index 4 and list the real items in buckets 0 to 4 more than once,
-        // but the chances stay the same.
+        // The buckets are built again on every call.
         StarRateFuriwake();
 
         // gatyaContentList must have at least gatyaCount slots, or the Init loop below throws.

@@ -127,12 +127,12 @@ public class MbaasManager
 			d.akusePlusAmountList[i] = Mathf.Min(d.akusePlusAmountList[i], 99999);
 		}
 
-		d.bukiNumber = Mathf.Min(d.bukiNumber, CommonCanvas.s_CommonCanvas.bukiMasterTable.All.Count-1);
-		d.bouguNumber = Mathf.Min(d.bouguNumber, CommonCanvas.s_CommonCanvas.bouguMasterTable.All.Count-1);
+		d.bukiNumber = Mathf.Clamp(d.bukiNumber, 0, CommonCanvas.s_CommonCanvas.bukiMasterTable.All.Count-1);
+		d.bouguNumber = Mathf.Clamp(d.bouguNumber, 0, CommonCanvas.s_CommonCanvas.bouguMasterTable.All.Count-1);
 		d.bukiPlusAmount = Mathf.Min(d.bukiPlusAmount, 99999);
 		d.bouguPlusAmount = Mathf.Min(d.bouguPlusAmount, 99999);
 
-		d.girlNumber = Mathf.Min(d.girlNumber, CommonCanvas.s_CommonCanvas.girlMasterTable.All.Count-1);
+		d.girlNumber = Mathf.Clamp(d.girlNumber, 0, CommonCanvas.s_CommonCanvas.girlMasterTable.All.Count-1);
 		d.gold = Mathf.Min(d.gold,maxLimit);
 
 		return d;

@@ -83,11 +83,11 @@ public class Pet : BattleCharacter {
 			isCri = true;
 			// The critical multiplier is applied before the random spread, so a critical also
 			// widens the range.
-			atkPow = (int)(atkPow * CommonCanvas.s_CommonCanvas.battlePanel.battleStatus.heroCriRate);
+			atkPow = (long)(atkPow * CommonCanvas.s_CommonCanvas.battlePanel.battleStatus.heroCriRate);
 		}
 
 		// 乱数
-		atkPow = (int)Random.Range(atkPow, atkPow * 1.2f);
+		atkPow = (long)Random.Range(atkPow, atkPow * 1.2f);
 
 		// ダメージ処理
 		CommonCanvas.s_CommonCanvas.battlePanel.bEnemy.Damage(isCri, atkPow);

@@ -196,8 +196,7 @@ public class SoubiStatusPanel : PanelParent {
 			}
 		}
 		{
-            // A negative number means no companion. The image is then not hidden here, so whatever
-            // was set on a previous open stays visible.
+            // A negative number means no companion: the image is hidden and the texts cleared.
             int girlNumber = SavableSingleton<SaveData>.Instance.heroSaveData.girlNumber;
 			//彼女がいるならば。
 			if (girlNumber >= 0) {
@@ -223,6 +222,10 @@ public class SoubiStatusPanel : PanelParent {
 				}
 				girlDiscText.text = GirlContent.SetStatusText (girlMaster);
 
+			}else{
+				girlImage.gameObject.SetActive (false);
+				girlNameText.text = string.Empty;
+				girlDiscText.text = string.Empty;
 			}
 
 		}

@@ -64,6 +64,13 @@ public class MenuTests
 		Assert.Equal("ATK + 5", soubi.bukiButton.statusText1.text);
 		Assert.Equal("Cloth Shirt", soubi.bouguButton.soubiNameText.text);
 		Assert.Equal("Unselected", soubi.petNameText.text);
+		Assert.True(soubi.girlImage.gameObject.activeSelf);
+
+		// no girl: her picture, name and text are not left from the last open
+		Game.Save.heroSaveData.girlNumber = -1;
+		Do("press SoubiCloseButton SelfClose", "press SoubiButton OpenSoubiStatusPanel");
+		Assert.False(soubi.girlImage.gameObject.activeSelf);
+		Assert.Equal("", soubi.girlNameText.text + soubi.girlDiscText.text);
 
 		// weapon: buy one for sale (500 G), it is owned and equipped; then equip the owned stick again
 		Do("press BukiButton OpenBukiPanel", "press Buki1 PressSelfBuki", "press BuyButton Buy");

@@ -39,7 +39,7 @@ public class TengokuTests
 		Game.Save.Save();
 	}
 
-	static void Store(string className, string heroName, int level, object gold = null, string userId = null)
+	static void Store(string className, string heroName, int level, object gold = null, string userId = null, int number = 0)
 	{
 		var o = new NCMBObject(className);
 		o["HeroName"] = heroName;
@@ -49,11 +49,11 @@ public class TengokuTests
 		o["StatusList"] = new[] { 10, 20, 30, 40, 50 };
 		o["AkuseList"] = new[] { -1, -1, -1, -1, -1 };
 		o["AkusePlusAmountList"] = new int[5];
-		o["BukiNumber"] = 0;
-		o["BouguNumber"] = 0;
+		o["BukiNumber"] = number;
+		o["BouguNumber"] = number;
 		o["BukiPlusAmount"] = 0;
 		o["BouguPlusAmount"] = 0;
-		o["GirlNumber"] = 0;
+		o["GirlNumber"] = number;
 		o["Gold"] = gold ?? 100;
 		o.SaveAsync();
 	}
@@ -253,7 +253,8 @@ public class TengokuTests
 
 	// ---- rules ----
 
-	/// <summary>DataCheck on downloaded heroes: numbers capped to the tables and limits; a gold that is no int drops the row.</summary>
+	/// <summary>DataCheck on downloaded heroes: numbers kept within the tables and limits (empty accessory slots stay
+	/// negative); a gold that is no int drops the row.</summary>
 	[Fact]
 	public void DownloadedHero_DataCheckCaps()
 	{
@@ -268,10 +269,14 @@ public class TengokuTests
 		o["GirlNumber"] = 9999; o["Gold"] = 5;
 		o.SaveAsync();
 		Store("HeroData", "Overflow", 500_000_000, 3_000_000_000L);
+		Store("HeroData", "Below", 500_000_000, number: -3);
 
 		Hero.s_hero.status.level = 400_000_000;
 		MbaasManager.GetHeroDataList();
-		TourokuHeroData d = Assert.Single(TengokuCanvas.dList);
+		Assert.Equal(2, TengokuCanvas.dList.Count);
+		TourokuHeroData below = TengokuCanvas.dList[1];
+		Assert.Equal((0, 0, 0), (below.bukiNumber, below.bouguNumber, below.girlNumber));
+		TourokuHeroData d = TengokuCanvas.dList[0];
 		CommonCanvas c = CommonCanvas.s_CommonCanvas;
 		Assert.Equal(999_999_999, d.level);
 		Assert.Equal(new[] { 999_999_999, 5, 5, 5, 5 }, d.statusList);
