@@ -84,7 +84,7 @@ public class AkuseContent : MonoBehaviour
 			}
 			this.valueText.gameObject.SetActive(false);
 			this.amountText.text = AkuseContent.SetAkuseText(b);
-			this.thisImage.color = new Color32(byte.MaxValue, byte.MaxValue, byte.MaxValue, byte.MaxValue);
+			this.thisImage.color = new Color32(255, 255, 255, 255);
 			this.thisButton.interactable = true;
 		}
 		else if (b.Value < 0)
@@ -94,7 +94,7 @@ public class AkuseContent : MonoBehaviour
 			this.amountText.text = "?????";
 			this.valueText.gameObject.SetActive(false);
 			this.akuseImage.sprite = CommonCanvas.s_CommonCanvas.hatenaSprite;
-			this.thisImage.color = new Color32(40, 40, 40, byte.MaxValue);
+			this.thisImage.color = new Color32(40, 40, 40, 255);
 			this.thisButton.interactable = false;
 		}
 		else
@@ -119,7 +119,7 @@ public class AkuseContent : MonoBehaviour
 			this.amountText.text = AkuseContent.SetAkuseText(b);
 			this.valueText.gameObject.SetActive(true);
 			this.valueText.text = b.Value + " G";
-			this.thisImage.color = new Color32(100, 100, 100, byte.MaxValue);
+			this.thisImage.color = new Color32(100, 100, 100, 255);
 			this.thisButton.interactable = true;
 		}
 		// StarRate is 1-based here. A StarRate of 0 would index -1 and throw.
@@ -154,12 +154,12 @@ public class AkuseContent : MonoBehaviour
 	public void OtherBoxAkuse()
 	{
 		this.thisButton.interactable = false;
-		this.thisImage.color = new Color32(0, byte.MaxValue, 65, byte.MaxValue);
+		this.thisImage.color = new Color32(0, 255, 65, 255);
 	}
 
 	private void UsingAkuse()
 	{
-		this.thisImage.color = new Color32(0, byte.MaxValue, 65, byte.MaxValue);
+		this.thisImage.color = new Color32(0, 255, 65, 255);
 		this.thisButton.interactable = false;
 		this.outLine.enabled = true;
 		// Writes the choice into the hero's slot list and saves. It then records this row as the
@@ -172,7 +172,7 @@ public class AkuseContent : MonoBehaviour
 	private void ResetSoubi()
 	{
 		this.outLine.enabled = false;
-		this.thisImage.color = new Color32(byte.MaxValue, byte.MaxValue, byte.MaxValue, byte.MaxValue);
+		this.thisImage.color = new Color32(255, 255, 255, 255);
 		this.thisButton.interactable = true;
 	}
 
@@ -274,11 +274,6 @@ public class AkuseContent : MonoBehaviour
 		// Amount 20 and plusAmount 2 give 20 + 60/10 = 26. Plus level 0 still adds a tenth (20
 		// gives 22).
 		int num = a.Amount + a.Amount * (1 + SavableSingleton<SaveData>.Instance.akuseSaveDataList[a.SortIndex].plusAmount) / 10;
-		return string.Concat(new object[]
-		{
-			text,
-			num,
-			text2
-		});
+		return text + num + text2;
 	}
 }

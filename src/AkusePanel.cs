@@ -1,5 +1,3 @@
-using System;
-using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -98,23 +96,9 @@ public class AkusePanel : PanelParent
 
 	private void ChildDestroy()
 	{
-		IEnumerator enumerator = this.contentParent.transform.GetEnumerator();
-		try
+		foreach (Transform child in this.contentParent.transform)
 		{
-			while (enumerator.MoveNext())
-			{
-				object obj = enumerator.Current;
-				Transform transform = (Transform)obj;
-				UnityEngine.Object.Destroy(transform.gameObject);
-			}
-		}
-		finally
-		{
-			IDisposable disposable;
-			if ((disposable = (enumerator as IDisposable)) != null)
-			{
-				disposable.Dispose();
-			}
+			UnityEngine.Object.Destroy(child.gameObject);
 		}
 	}
 }

@@ -141,38 +141,10 @@ public class BattlePanel : PanelParent
 			int lv = Hero.s_hero.status.level - beforeLevel;
 			string[] mess = new string[]
 			{
-				string.Concat(new object[]
-				{
-					"\n経験値を",
-					this.bEnemy.expAmount,
-					"獲得し、<color=orange>",
-					lv,
-					"Lv</color>アップ!!"
-				}),
-				string.Concat(new object[]
-				{
-					"\nExp +",
-					this.bEnemy.expAmount,
-					" <color=orange>",
-					lv,
-					"Lv</color>UP!!"
-				}),
-				string.Concat(new object[]
-				{
-					"\nExp +",
-					this.bEnemy.expAmount,
-					" <color=orange>",
-					lv,
-					"Lv</color>UP!!"
-				}),
-				string.Concat(new object[]
-				{
-					"\nExp +",
-					this.bEnemy.expAmount,
-					" <color=orange>",
-					lv,
-					"Lv</color>UP!!"
-				})
+				"\n経験値を" + this.bEnemy.expAmount + "獲得し、<color=orange>" + lv + "Lv</color>アップ!!",
+				"\nExp +" + this.bEnemy.expAmount + " <color=orange>" + lv + "Lv</color>UP!!",
+				"\nExp +" + this.bEnemy.expAmount + " <color=orange>" + lv + "Lv</color>UP!!",
+				"\nExp +" + this.bEnemy.expAmount + " <color=orange>" + lv + "Lv</color>UP!!"
 			};
 			exp = LocalizeTextBox.SetLanguage(mess);
 			int endCount = CommonCanvas.s_CommonCanvas.CalcEndCount();
@@ -438,47 +410,19 @@ public class BattlePanel : PanelParent
 		this.bEnemy.TaisenInit(d);
 		if (Application.systemLanguage == SystemLanguage.Japanese)
 		{
-			this.battleText.SetText(string.Concat(new object[]
-			{
-				"Lv.",
-				d.level,
-				"の\n「 ",
-				d.heroName,
-				" 」と対戦!!\n画面をタップすると戦闘が始まります。"
-			}));
+			this.battleText.SetText("Lv." + d.level + "の\n「 " + d.heroName + " 」と対戦!!\n画面をタップすると戦闘が始まります。");
 		}
 		else if (Application.systemLanguage == SystemLanguage.Korean)
 		{
-			this.battleText.SetText(string.Concat(new object[]
-			{
-				"Lv.",
-				d.level,
-				"「 ",
-				d.heroName,
-				" 」나타난!!\n화면을 터치하면 전투가 시작됩니다."
-			}));
+			this.battleText.SetText("Lv." + d.level + "「 " + d.heroName + " 」나타난!!\n화면을 터치하면 전투가 시작됩니다.");
 		}
 		else if (Application.systemLanguage == SystemLanguage.Chinese || Application.systemLanguage == SystemLanguage.ChineseSimplified || Application.systemLanguage == SystemLanguage.ChineseTraditional)
 		{
-			this.battleText.SetText(string.Concat(new object[]
-			{
-				"Lv.",
-				d.level,
-				"「 ",
-				d.heroName,
-				" 」出现!!\n战斗中点击屏幕将开始。"
-			}));
+			this.battleText.SetText("Lv." + d.level + "「 " + d.heroName + " 」出现!!\n战斗中点击屏幕将开始。");
 		}
 		else
 		{
-			this.battleText.SetText(string.Concat(new object[]
-			{
-				"Lv.",
-				d.level,
-				" [ ",
-				d.heroName,
-				" ] Appeared!!\nBattle to tap the screen will start."
-			}));
+			this.battleText.SetText("Lv." + d.level + " [ " + d.heroName + " ] Appeared!!\nBattle to tap the screen will start.");
 		}
 		if (SavableSingleton<SaveData>.Instance.heroSaveData.petNumber >= 0)
 		{
@@ -560,12 +504,7 @@ public class BattlePanel : PanelParent
 			}
 			else
 			{
-				this.battleText.SetText(string.Concat(new object[]
-				{
-					"-",
-					this.nigeruCost,
-					"G\n전투를 종료합니다."
-				}));
+				this.battleText.SetText("-" + this.nigeruCost + "G\n전투를 종료합니다.");
 				SavableSingleton<SaveData>.Instance.moneyData.gold -= this.nigeruCost;
 			}
 		}
@@ -577,12 +516,7 @@ public class BattlePanel : PanelParent
 			}
 			else
 			{
-				this.battleText.SetText(string.Concat(new object[]
-				{
-					"-",
-					this.nigeruCost,
-					"G\n结束战斗。"
-				}));
+				this.battleText.SetText("-" + this.nigeruCost + "G\n结束战斗。");
 				SavableSingleton<SaveData>.Instance.moneyData.gold -= this.nigeruCost;
 			}
 		}
@@ -592,12 +526,7 @@ public class BattlePanel : PanelParent
 		}
 		else
 		{
-			this.battleText.SetText(string.Concat(new object[]
-			{
-				"-",
-				this.nigeruCost,
-				"G\nTo end the fighting."
-			}));
+			this.battleText.SetText("-" + this.nigeruCost + "G\nTo end the fighting.");
 			SavableSingleton<SaveData>.Instance.moneyData.gold -= this.nigeruCost;
 		}
 		this.isBattling = false;

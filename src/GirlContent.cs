@@ -46,12 +46,12 @@ public class GirlContent : MonoBehaviour
 			}
 			this.statusText.text = GirlContent.SetStatusText(girlMaster);
 			this.girlImage.sprite = Resources.LoadAll<Sprite>("Hero/" + this.listIndex)[0];
-			this.thisImage.color = new Color32(byte.MaxValue, byte.MaxValue, byte.MaxValue, byte.MaxValue);
+			this.thisImage.color = new Color32(255, 255, 255, 255);
 			this.thisButton.interactable = true;
 		}
 		else
 		{
-			this.thisImage.color = new Color32(200, 200, 200, byte.MaxValue);
+			this.thisImage.color = new Color32(200, 200, 200, 255);
 			this.girlNameText.text = "?????";
 			this.statusText.text = "???????";
 			this.girlImage.sprite = CommonCanvas.s_CommonCanvas.hatenaSprite;

@@ -1,5 +1,3 @@
-using System;
-using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -65,22 +63,9 @@ public class GirlPanel : PanelParent
 
 	private void ChildDestroy()
 	{
-		IEnumerator enumerator = this.contentParent.transform.GetEnumerator();
-		try
+		foreach (Transform child in this.contentParent.transform)
 		{
-			while (enumerator.MoveNext())
-			{
-				Transform transform = (Transform)enumerator.Current;
-				UnityEngine.Object.Destroy(transform.gameObject);
-			}
-		}
-		finally
-		{
-			IDisposable disposable;
-			if ((disposable = (enumerator as IDisposable)) != null)
-			{
-				disposable.Dispose();
-			}
+			UnityEngine.Object.Destroy(child.gameObject);
 		}
 	}
 }

@@ -35,7 +35,7 @@ public class PetContent : MonoBehaviour
 		this.noText.text = "No." + this.listIndex;
 		if (petMaster.OpenLevel <= SavableSingleton<SaveData>.Instance.playerSaveData.maxLevel)
 		{
-			this.thisImage.color = new Color32(byte.MaxValue, byte.MaxValue, byte.MaxValue, byte.MaxValue);
+			this.thisImage.color = new Color32(255, 255, 255, 255);
 			if (Application.systemLanguage == SystemLanguage.Japanese)
 			{
 				this.petNameText.text = petMaster.Name_ja;
@@ -52,14 +52,7 @@ public class PetContent : MonoBehaviour
 			{
 				this.petNameText.text = petMaster.Name_en;
 			}
-			this.statusText.text = string.Concat(new object[]
-			{
-				"ATK: ",
-				petMaster.RateAtk,
-				"%  SPD: ",
-				petMaster.Speed,
-				"s"
-			});
+			this.statusText.text = "ATK: " + petMaster.RateAtk + "%  SPD: " + petMaster.Speed + "s";
 			// The sprite path is built from ImageString, e.g. "Pet/<ImageString>/wait". A missing
 			// resource leaves the sprite null.
 			this.petImage.sprite = Resources.Load<Sprite>("Pet/" + petMaster.ImageString + "/wait");
@@ -68,7 +61,7 @@ public class PetContent : MonoBehaviour
 		}
 		else
 		{
-			this.thisImage.color = new Color32(200, 200, 200, byte.MaxValue);
+			this.thisImage.color = new Color32(200, 200, 200, 255);
 			this.petNameText.text = "?????";
 			this.statusText.text = "???????";
 			this.valueText.text = "?????";

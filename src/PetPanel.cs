@@ -1,5 +1,3 @@
-using System;
-using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -177,28 +175,13 @@ public class PetPanel : PanelParent
 	}
 
 	/// <summary>
-	/// Destroys every row under contentParent. The enumerator is disposed in finally, as a foreach
-	/// would do.
+	/// Destroys every row under contentParent.
 	/// </summary>
 	private void ChildDestroy()
 	{
-		IEnumerator enumerator = this.contentParent.transform.GetEnumerator();
-		try
+		foreach (Transform child in this.contentParent.transform)
 		{
-			while (enumerator.MoveNext())
-			{
-				object obj = enumerator.Current;
-				Transform transform = (Transform)obj;
-				UnityEngine.Object.Destroy(transform.gameObject);
-			}
-		}
-		finally
-		{
-			IDisposable disposable;
-			if ((disposable = (enumerator as IDisposable)) != null)
-			{
-				disposable.Dispose();
-			}
+			UnityEngine.Object.Destroy(child.gameObject);
 		}
 	}
 }
