@@ -79,7 +79,7 @@ public class AkusePanel : PanelParent
 			// Rows sit three across at 130 units each plus 60 margin. For example, 12 items give
 			// 130*5+60 = 710. The added row covers a partly filled last row, and when the count is
 			// a multiple of 3 it leaves one empty row.
-			this.contentParent.GetComponent<RectTransform>().sizeDelta = new Vector2(sizeDelta.x, (float)(130 * (this.count / 3 + 1) + 60));
+			this.contentParent.GetComponent<RectTransform>().sizeDelta = new Vector2(sizeDelta.x, 130 * (this.count / 3 + 1) + 60);
 		}
 	}
 

@@ -32,8 +32,8 @@ public class BattlePanel : PanelParent
 			SavableSingleton<SaveData>.Instance.playerSaveData.totalBossCount += 1;
 			this.bossObject.gameObject.SetActive(false);
 		}
-		SavableSingleton<SaveData>.Instance.moneyData.gold += (long)this.bEnemy.goldAmount;
-		SavableSingleton<SaveData>.Instance.heroSaveData.totalExp += (long)this.bEnemy.expAmount;
+		SavableSingleton<SaveData>.Instance.moneyData.gold += this.bEnemy.goldAmount;
+		SavableSingleton<SaveData>.Instance.heroSaveData.totalExp += this.bEnemy.expAmount;
 		// Level is captured before CalcHeroLevel so the win text can show how many levels were
 		// gained.
 		int level = Hero.s_hero.status.level;
@@ -211,8 +211,8 @@ public class BattlePanel : PanelParent
 		this.battleStatus = new BattleStatus();
 		// Defence can cut at most 80% of attack, so damage never drops below 20% of the attacker's
 		// value. Example: atk 100 vs def 500 gives 100 - min(80, 500) = 20.
-		this.battleStatus.heroAtk = this.bHero.status.statusList[1] - (long)Mathf.Min((float)this.bHero.status.statusList[1] * 0.8f, this.bEnemy.status.statusList[2]);
-		this.battleStatus.enemyAtk = this.bEnemy.status.statusList[1] - (long)Mathf.Min((float)this.bEnemy.status.statusList[1] * 0.8f, this.bHero.status.statusList[2]);
+		this.battleStatus.heroAtk = this.bHero.status.statusList[1] - (long)Mathf.Min(this.bHero.status.statusList[1] * 0.8f, this.bEnemy.status.statusList[2]);
+		this.battleStatus.enemyAtk = this.bEnemy.status.statusList[1] - (long)Mathf.Min(this.bEnemy.status.statusList[1] * 0.8f, this.bHero.status.statusList[2]);
 		// Pet attack is a percentage of hero attack in integer math. Example: heroAtk 150 with
 		// atkRate 30 gives 45.
 		this.battleStatus.petAtk = this.battleStatus.heroAtk * this.pet.atkRate / 100L;
@@ -279,7 +279,6 @@ public class BattlePanel : PanelParent
 			if (BattlePanel.s_gekirareBool)
 			{
 				er = BattlePanel.s_gekirareEnemyNumber;
-				this.gekirareText.text = "激レア!!!";
 				string[] array = new string[]
 				{
 					"激レア!!!",
@@ -378,13 +377,13 @@ public class BattlePanel : PanelParent
 		// Both branches save the same position.
 		if (CommonCanvas.s_CommonCanvas.CalcEndCount() <= 0)
 		{
-			SavableSingleton<SaveData>.Instance.heroSaveData.heroPosX = (float)Hero.s_hero.transform.position.x;
-			SavableSingleton<SaveData>.Instance.heroSaveData.heroPosY = (float)Hero.s_hero.transform.position.y;
+			SavableSingleton<SaveData>.Instance.heroSaveData.heroPosX = Hero.s_hero.transform.position.x;
+			SavableSingleton<SaveData>.Instance.heroSaveData.heroPosY = Hero.s_hero.transform.position.y;
 		}
 		else
 		{
-			SavableSingleton<SaveData>.Instance.heroSaveData.heroPosX = (float)Hero.s_hero.transform.position.x;
-			SavableSingleton<SaveData>.Instance.heroSaveData.heroPosY = (float)Hero.s_hero.transform.position.y;
+			SavableSingleton<SaveData>.Instance.heroSaveData.heroPosX = Hero.s_hero.transform.position.x;
+			SavableSingleton<SaveData>.Instance.heroSaveData.heroPosY = Hero.s_hero.transform.position.y;
 		}
 		SavableSingleton<SaveData>.Instance.heroSaveData.battleLimit = 100f;
 		SavableSingleton<SaveData>.Instance.Save();

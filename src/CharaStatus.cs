@@ -75,9 +75,9 @@ public class CharaStatus {
 			// SelectAdd 0 means a flat add of Amount; any other value means a percent bonus of
 			// Amount.
 			if(girlMaster.SelectAdd == 0) {
-				statusList[(int)girlMaster.SelectStatus] += girlMaster.Amount;
+				statusList[girlMaster.SelectStatus] += girlMaster.Amount;
 			} else {
-				statusList[(int)girlMaster.SelectStatus] = statusList[(int)girlMaster.SelectStatus] * (girlMaster.Amount + 100) / 100;
+				statusList[girlMaster.SelectStatus] = statusList[girlMaster.SelectStatus] * (girlMaster.Amount + 100) / 100;
 			}
 
 		}

@@ -271,8 +271,7 @@ public class CommonCanvas : MonoBehaviour {
 
 	public int CalcEndCount() {
 		// Saved count plus ability bonus plus extra count, floored at 0; -3 plus 1 plus 0 gives 0.
-		var count = Mathf.Max(SavableSingleton<SaveData>.Instance.heroSaveData.endCount + s_CommonCanvas.akuseAbility.addPlayCount + SavableSingleton<SaveData>.Instance.plusEndCount, 0);
-		return count;
+		return Mathf.Max(SavableSingleton<SaveData>.Instance.heroSaveData.endCount + s_CommonCanvas.akuseAbility.addPlayCount + SavableSingleton<SaveData>.Instance.plusEndCount, 0);
 	}
 
 #region //// 呟くボタンに登録されたメソッド ////
@@ -285,8 +284,7 @@ public class CommonCanvas : MonoBehaviour {
 		// and store link.
 		if (msg == string.Empty) {
 			// テクスト
-			string url = string.Empty;
-			url =  "https://play.google.com/store/apps/details?id=com.example.relevelgame";
+			string url = "https://play.google.com/store/apps/details?id=com.example.relevelgame";
 			if (Application.systemLanguage == SystemLanguage.Japanese) {
 				msg = "対戦できるハクスラ系RPG「Re:Level1」 最高レベル「Lv." + SavableSingleton<SaveData>.Instance.playerSaveData.maxLevel + "」\n" + url + "\n #リレベ";
 			} else if (Application.systemLanguage == SystemLanguage.Korean) {

@@ -39,9 +39,6 @@ public class GatyaContent : MonoBehaviour
             image.sprite = CommonCanvas.s_CommonCanvas.bukiImageList[bukiMaster.ImageNumber];
             noText.text = "No." + bukiMaster.SortIndex;
 
-            // plusAmount is read here before any change and is not used again. The description
-            // reads the save data afresh, so it shows the count after the increment below.
-            int plusAmount = SavableSingleton<SaveData>.Instance.bukiSaveDataList[bukiMaster.SortIndex].plusAmount;
             // 図鑑データの書き込み
             if (SavableSingleton<SaveData>.Instance.bukiSaveDataList[bukiMaster.SortIndex].getBoolInt == 0) {
                 // The first draw only marks the item as owned and shows the NEW badge. Each later
@@ -113,7 +110,6 @@ public class GatyaContent : MonoBehaviour
             image.sprite = CommonCanvas.s_CommonCanvas.bouguImageList[bouguMaster.ImageNumber];
             noText.text = "No." + bouguMaster.SortIndex;
 
-            int plusAmount = SavableSingleton<SaveData>.Instance.bouguSaveDataList[bouguMaster.SortIndex].plusAmount;
             // 図鑑データの書き込み
             if (SavableSingleton<SaveData>.Instance.bouguSaveDataList[bouguMaster.SortIndex].getBoolInt == 0) {
                 SavableSingleton<SaveData>.Instance.bouguSaveDataList[bouguMaster.SortIndex].getBoolInt = 1;
@@ -176,7 +172,6 @@ public class GatyaContent : MonoBehaviour
             image.sprite = CommonCanvas.s_CommonCanvas.akuseImageList[akuse.ImageNumber];
             noText.text = "No." + akuse.SortIndex;
             
-            int plusAmount = SavableSingleton<SaveData>.Instance.akuseSaveDataList[akuse.SortIndex].plusAmount;
             // 図鑑データの登録
             if (SavableSingleton<SaveData>.Instance.akuseSaveDataList[akuse.SortIndex].getBoolInt == 0) {
                 SavableSingleton<SaveData>.Instance.akuseSaveDataList[akuse.SortIndex].getBoolInt = 1;

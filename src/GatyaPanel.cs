@@ -35,8 +35,7 @@ public class GatyaPanel : PanelParent
         bouguRateList.Clear();
         akuseRateList.Clear();
         for (int i = 0; i < 5; i++) {
-            List<int> list = new List<int>();
-            bukiRateList.Add(list);
+            bukiRateList.Add(new List<int>());
         }
         for (int i = 0; i < CommonCanvas.s_CommonCanvas.bukiMasterTable.All.Count; i++) {
             int num = CommonCanvas.s_CommonCanvas.bukiMasterTable.All[i].StarRate - 1;
@@ -44,8 +43,7 @@ public class GatyaPanel : PanelParent
         }
 
         for (int i = 0; i < 5; i++) {
-            List<int> list = new List<int>();
-            bouguRateList.Add(list);
+            bouguRateList.Add(new List<int>());
         }
         for (int i = 0; i < CommonCanvas.s_CommonCanvas.bouguMasterTable.All.Count; i++) {
             int num = CommonCanvas.s_CommonCanvas.bouguMasterTable.All[i].StarRate - 1;
@@ -53,8 +51,7 @@ public class GatyaPanel : PanelParent
         }
 
         for (int i = 0; i < 5; i++) {
-            List<int> list = new List<int>();
-            akuseRateList.Add(list);
+            akuseRateList.Add(new List<int>());
         }
         for (int i = 0; i < CommonCanvas.s_CommonCanvas.akuseMasterTable.All.Count; i++) {
             int num = CommonCanvas.s_CommonCanvas.akuseMasterTable.All[i].StarRate - 1;
@@ -75,10 +72,9 @@ public class GatyaPanel : PanelParent
             SelectRareGatya(gatyaCount);
         }
         else {
-            float val;
             // A normal pull is upgraded to the rare table when val is 2.2 or below. Random.Range
             // with floats includes both ends, so this is about a 2.2% chance.
-            val = UnityEngine.Random.Range(0f, 100f);
+            float val = UnityEngine.Random.Range(0f, 100f);
             if (val <= 2.2f) {
                 timeWait = 1.2f;
                 gatyaBigEffect.SetActive(true);

@@ -51,7 +51,7 @@ public class GirlPanel : PanelParent
 		Vector2 sizeDelta = this.contentParent.GetComponent<RectTransform>().sizeDelta;
 		if (this.count > 6)
 		{
-			this.contentParent.GetComponent<RectTransform>().sizeDelta = new Vector2(sizeDelta.x, (float)(90 * this.count + 60));
+			this.contentParent.GetComponent<RectTransform>().sizeDelta = new Vector2(sizeDelta.x, 90 * this.count + 60);
 		}
 	}
 

@@ -23,7 +23,7 @@ public class Hero : MonoBehaviour {
 	private long nextTotalExp = 0;
 
 	//* 定数宣言
-	private const long KOTEI_EXP = (long)17;
+	private const long KOTEI_EXP = 17;
 
 	private float atkWaitTime = 0;
 

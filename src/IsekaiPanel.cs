@@ -45,7 +45,7 @@ public class IsekaiPanel : PanelParent
 		// Nothing here checks the balance. Only CheckButton, which disables buttons the player
 		// cannot afford, keeps crystal from going below the cost.
 		SavableSingleton<SaveData>.Instance.moneyData.crystal -= this.goldButtonCost;
-		SavableSingleton<SaveData>.Instance.moneyData.gold += (long)((ulong)250000);
+		SavableSingleton<SaveData>.Instance.moneyData.gold += 250000;
 		this.goldGetEffect.SetActive(true);
 		this.SetDisableButton();
 	}
@@ -70,14 +70,14 @@ public class IsekaiPanel : PanelParent
 
 	public void PressNormalButton()
 	{
-		SavableSingleton<SaveData>.Instance.moneyData.gold -= (long)this.normalButtonCost;
+		SavableSingleton<SaveData>.Instance.moneyData.gold -= this.normalButtonCost;
 		this.gatyaPanel.GatyaPanelInit(1, false);
 		this.SetDisableButton();
 	}
 
 	public void PressNormal10Button()
 	{
-		SavableSingleton<SaveData>.Instance.moneyData.gold -= (long)this.normal10ButtonCost;
+		SavableSingleton<SaveData>.Instance.moneyData.gold -= this.normal10ButtonCost;
 		this.gatyaPanel.GatyaPanelInit(10, false);
 		this.SetDisableButton();
 	}
@@ -132,7 +132,7 @@ public class IsekaiPanel : PanelParent
 			this.goldGetButton.interactable = true;
 			this.rareButton.interactable = true;
 		}
-		if (SavableSingleton<SaveData>.Instance.moneyData.gold < (long)this.normalButtonCost)
+		if (SavableSingleton<SaveData>.Instance.moneyData.gold < this.normalButtonCost)
 		{
 			this.normalButton.interactable = false;
 		}
@@ -140,7 +140,7 @@ public class IsekaiPanel : PanelParent
 		{
 			this.normalButton.interactable = true;
 		}
-		if (SavableSingleton<SaveData>.Instance.moneyData.gold < (long)this.normal10ButtonCost)
+		if (SavableSingleton<SaveData>.Instance.moneyData.gold < this.normal10ButtonCost)
 		{
 			this.normal10Button.interactable = false;
 		}

@@ -220,12 +220,8 @@ public class MugenChangeLine : MonoBehaviour
 
 		ChangeLine.s_soubiSyurui = this.soubiSyurui;
 
-		int num = 1;
-
 		//星のレアで振り分けたリストから装備の番号を選ぶ
-		num = MugenGameMaster.s_mugenGameMaster.SelectMugenGatya(this.soubiSyurui);
-
-		ChangeLine.s_soubiNum = num;
+		ChangeLine.s_soubiNum = MugenGameMaster.s_mugenGameMaster.SelectMugenGatya(this.soubiSyurui);
 
 
 

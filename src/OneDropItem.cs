@@ -19,10 +19,7 @@ public class OneDropItem : MonoBehaviour {
 			SavableSingleton<SaveData>.Instance.oneDropItemList[oneDropItemNumber] = 1;
 			SavableSingleton<SaveData>.Instance.Save();
 
-			string[] talkList = new string[1];
 			SavableSingleton<SaveData>.Instance.moneyData.crystal += amount;
-			// The message is built but not shown here.
-			talkList[0] = "<color=red>クリスタル</color>を" + amount + "個手に入れた。";
 			SavableSingleton<SaveData>.Instance.Save();
 
 			Header.s_header.SetMoneyText();

@@ -65,7 +65,7 @@ public class PetPanel : PanelParent
 			int value = CommonCanvas.s_CommonCanvas.petMasterTable.All[this.selectPetNumber].Value;
 			// The buy button is enabled only when the price is no more than the current gold. That
 			// is the only check before DecideButton takes the gold.
-			if ((long)value > SavableSingleton<SaveData>.Instance.moneyData.gold)
+			if (value > SavableSingleton<SaveData>.Instance.moneyData.gold)
 			{
 				this.buyButton.interactable = false;
 			}
@@ -81,7 +81,7 @@ public class PetPanel : PanelParent
 			this.haveGoldText.text = "GOLD: " + SavableSingleton<SaveData>.Instance.moneyData.gold + " G";
 			this.selectPetNumber = selectNum;
 			int value2 = CommonCanvas.s_CommonCanvas.petMasterTable.All[this.selectPetNumber].Value;
-			if ((long)value2 > SavableSingleton<SaveData>.Instance.moneyData.gold)
+			if (value2 > SavableSingleton<SaveData>.Instance.moneyData.gold)
 			{
 				this.buyButton.interactable = false;
 			}
@@ -97,7 +97,7 @@ public class PetPanel : PanelParent
 			this.haveGoldText.text = "GOLD: " + SavableSingleton<SaveData>.Instance.moneyData.gold + " G";
 			this.selectPetNumber = selectNum;
 			int value3 = CommonCanvas.s_CommonCanvas.petMasterTable.All[this.selectPetNumber].Value;
-			if ((long)value3 > SavableSingleton<SaveData>.Instance.moneyData.gold)
+			if (value3 > SavableSingleton<SaveData>.Instance.moneyData.gold)
 			{
 				this.buyButton.interactable = false;
 			}
@@ -113,7 +113,7 @@ public class PetPanel : PanelParent
 			this.haveGoldText.text = "GOLD: " + SavableSingleton<SaveData>.Instance.moneyData.gold + " G";
 			this.selectPetNumber = selectNum;
 			int value4 = CommonCanvas.s_CommonCanvas.petMasterTable.All[this.selectPetNumber].Value;
-			if ((long)value4 > SavableSingleton<SaveData>.Instance.moneyData.gold)
+			if (value4 > SavableSingleton<SaveData>.Instance.moneyData.gold)
 			{
 				this.buyButton.interactable = false;
 			}
@@ -135,7 +135,7 @@ public class PetPanel : PanelParent
 	{
 		SoundManager.Instance.PlaySE(4);
 		SavableSingleton<SaveData>.Instance.heroSaveData.petNumber = this.selectPetNumber;
-		SavableSingleton<SaveData>.Instance.moneyData.gold -= (long)CommonCanvas.s_CommonCanvas.petMasterTable.All[this.selectPetNumber].Value;
+		SavableSingleton<SaveData>.Instance.moneyData.gold -= CommonCanvas.s_CommonCanvas.petMasterTable.All[this.selectPetNumber].Value;
 		SavableSingleton<SaveData>.Instance.Save();
 		CommonCanvas.s_CommonCanvas.menuPanel.soubiStatusPanel.Init();
 		this.kakuninPanel.SetActive(false);
@@ -162,7 +162,7 @@ public class PetPanel : PanelParent
 		}
 		else
 		{
-			this.contentParent.GetComponent<RectTransform>().sizeDelta = new Vector2(sizeDelta.x, (float)(90 * this.count + 60));
+			this.contentParent.GetComponent<RectTransform>().sizeDelta = new Vector2(sizeDelta.x, 90 * this.count + 60);
 		}
 	}
 
