@@ -39,35 +39,35 @@ public class AkuseAbility {
 			}
 			AkuseMaster a = CommonCanvas.s_CommonCanvas.akuseMasterTable.All[akuseNumber];
 			// Same worth as AkuseContent.SetAkuseText shows: Amount 20 at plusAmount 2 gives 26.
-			int num = a.Amount + a.Amount * (1 + SavableSingleton<SaveData>.Instance.akuseSaveDataList[akuseNumber].plusAmount) / 10;
+			int amount = a.Amount + a.Amount * (1 + SavableSingleton<SaveData>.Instance.akuseSaveDataList[akuseNumber].plusAmount) / 10;
 			if (a.SelectAkuse == 0) {
 				if (a.SelectAdd == 0) {
-					addStatusList[a.SelectStatus] += num;
+					addStatusList[a.SelectStatus] += amount;
 				} else {
-					addStatusRateList[a.SelectStatus] += num;
+					addStatusRateList[a.SelectStatus] += amount;
 				}
 			} else if (a.SelectAkuse == 1) {
 				for (int j = 0; j < addStatusList.Length; j++) {
 					if (a.SelectAdd == 0) {
-						addStatusList[j] += num;
+						addStatusList[j] += amount;
 					} else {
-						addStatusRateList[j] += num;
+						addStatusRateList[j] += amount;
 					}
 				}
 			} else if (a.SelectAkuse == 2) {
 				if (a.SelectAdd == 0) {
-					addExp += num;
+					addExp += amount;
 				} else {
-					addExpRate += num;
+					addExpRate += amount;
 				}
 			} else if (a.SelectAkuse == 3) {
 				if (a.SelectAdd == 0) {
-					addGold += num;
+					addGold += amount;
 				} else {
-					addGoldRate += num;
+					addGoldRate += amount;
 				}
 			} else if (a.SelectAkuse == 4) {
-				addPlayCount += num;
+				addPlayCount += amount;
 			}
 		}
 	}

@@ -178,102 +178,102 @@ public class AkuseContent : MonoBehaviour
 
 	public static string SetAkuseText(AkuseMaster a)
 	{
-		string text = string.Empty;
-		string text2 = string.Empty;
+		string label = string.Empty;
+		string suffix = string.Empty;
 		if (a.SelectAkuse == 0)
 		{
 			if (a.SelectAdd == 0)
 			{
-				text2 = string.Empty;
+				suffix = string.Empty;
 			}
 			else
 			{
-				text2 = "%UP";
+				suffix = "%UP";
 			}
 			if (a.SelectStatus == 0)
 			{
-				text = "HP+";
+				label = "HP+";
 			}
 			else if (a.SelectStatus == 1)
 			{
-				text = "ATK+";
+				label = "ATK+";
 			}
 			else if (a.SelectStatus == 2)
 			{
-				text = "DEF+";
+				label = "DEF+";
 			}
 			else if (a.SelectStatus == 3)
 			{
-				text = "SPD+";
+				label = "SPD+";
 			}
 			else if (a.SelectStatus == 4)
 			{
-				text = "LUCK+";
+				label = "LUCK+";
 			}
 		}
 		else if (a.SelectAkuse == 1)
 		{
 			if (a.SelectAdd == 0)
 			{
-				text2 = string.Empty;
+				suffix = string.Empty;
 			}
 			else
 			{
-				text2 = "%UP";
+				suffix = "%UP";
 			}
-			text = "ALL+";
+			label = "ALL+";
 		}
 		else if (a.SelectAkuse == 2)
 		{
 			if (a.SelectAdd == 0)
 			{
-				text2 = string.Empty;
+				suffix = string.Empty;
 			}
 			else
 			{
-				text2 = "%UP";
+				suffix = "%UP";
 			}
-			text = "EXP+";
+			label = "EXP+";
 		}
 		else if (a.SelectAkuse == 3)
 		{
 			if (a.SelectAdd == 0)
 			{
-				text2 = string.Empty;
+				suffix = string.Empty;
 			}
 			else
 			{
-				text2 = "%UP";
+				suffix = "%UP";
 			}
-			text = "G +";
+			label = "G +";
 		}
 		else if (a.SelectAkuse == 4)
 		{
 			if (Application.systemLanguage == SystemLanguage.Japanese)
 			{
-				text = "余命";
-				text2 = "日UP";
+				label = "余命";
+				suffix = "日UP";
 			}
 			else if (Application.systemLanguage == SystemLanguage.Korean)
 			{
-				text = "+";
-				text2 = "수명";
+				label = "+";
+				suffix = "수명";
 			}
 			else if (Application.systemLanguage == SystemLanguage.Chinese || Application.systemLanguage == SystemLanguage.ChineseSimplified || Application.systemLanguage == SystemLanguage.ChineseTraditional)
 			{
-				text = "+";
-				text2 = "寿命";
+				label = "+";
+				suffix = "寿命";
 			}
 			else
 			{
-				text = "+";
-				text2 = "Day";
+				label = "+";
+				suffix = "Day";
 			}
 		}
 		// The bonus scales as Amount * (1 + plusAmount) / 10 in integer division. For example,
 		// Amount 20 and plusAmount 2 give 20 + 60/10 = 26. Plus level 0 still adds a tenth (20
 		// gives 22).
-		int num = a.Amount + a.Amount * (1 + SavableSingleton<SaveData>.Instance.akuseSaveDataList[a.SortIndex].plusAmount) / 10;
-		return text + num + text2;
+		int amount = a.Amount + a.Amount * (1 + SavableSingleton<SaveData>.Instance.akuseSaveDataList[a.SortIndex].plusAmount) / 10;
+		return label + amount + suffix;
 	}
 }

@@ -29,7 +29,7 @@ public class AkusePanel : PanelParent
 	{
 	}
 
-	public void AkusePanelInit(int num)
+	public void AkusePanelInit(int boxNumber)
 	{
 		CommonCanvas.s_CommonCanvas.menuPanel.soubiStatusPanel.gameObject.SetActive(false);
 		Header.s_header.gameObject.SetActive(false);
@@ -37,7 +37,7 @@ public class AkusePanel : PanelParent
 		this.goldText.text = "GOLD: " + SavableSingleton<SaveData>.Instance.moneyData.gold + " G";
 		// Recreated on every open because the old rows are destroyed. It assumes at most 5 slots.
 		AkusePanel.s_beforeAkuseContentList = new AkuseContent[5];
-		this.akuseBoxNumber = num;
+		this.akuseBoxNumber = boxNumber;
 		this.count = CommonCanvas.s_CommonCanvas.akuseMasterTable.All.Count;
 		for (int i = 0; i < this.count; i++)
 		{

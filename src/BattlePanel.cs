@@ -230,30 +230,28 @@ public class BattlePanel : PanelParent
 
 	public void ShowDamageText(Vector3 pos, string amountString)
 	{
-		GameObject gameObject = this.textPool.GetInstance();
-		DamageTextObject component = gameObject.GetComponent<DamageTextObject>();
-		component.SetText(amountString);
-		gameObject.transform.SetParent(this.textPool.transform);
-		gameObject.transform.position = pos;
-		gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+		GameObject textObject = this.textPool.GetInstance();
+		textObject.GetComponent<DamageTextObject>().SetText(amountString);
+		textObject.transform.SetParent(this.textPool.transform);
+		textObject.transform.position = pos;
+		textObject.transform.localScale = new Vector3(1f, 1f, 1f);
 	}
 
 	public void ShowCriDamageText(Vector3 pos, string amountString)
 	{
-		GameObject gameObject = this.criTextPool.GetInstance();
-		DamageTextObject component = gameObject.GetComponent<DamageTextObject>();
-		component.SetText(amountString);
-		gameObject.transform.SetParent(this.criTextPool.transform);
-		gameObject.transform.position = pos;
-		gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+		GameObject textObject = this.criTextPool.GetInstance();
+		textObject.GetComponent<DamageTextObject>().SetText(amountString);
+		textObject.transform.SetParent(this.criTextPool.transform);
+		textObject.transform.position = pos;
+		textObject.transform.localScale = new Vector3(1f, 1f, 1f);
 	}
 
 	public void ShowHitEffect(Vector2 pos)
 	{
-		GameObject gameObject = this.hitEffectPool.GetInstance();
-		gameObject.transform.SetParent(this.hitEffectPool.transform);
-		gameObject.transform.position = pos;
-		gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+		GameObject effectObject = this.hitEffectPool.GetInstance();
+		effectObject.transform.SetParent(this.hitEffectPool.transform);
+		effectObject.transform.position = pos;
+		effectObject.transform.localScale = new Vector3(1f, 1f, 1f);
 	}
 
 	/// <summary>
@@ -273,20 +271,20 @@ public class BattlePanel : PanelParent
 		if (!this.isBossBool)
 		{
 			SoundManager.Instance.PlayBGM(9);
-			int er = 0;
+			int enemyNumber = 0;
 			// A forced rare enemy skips the random roll. Otherwise the map rare rate is rolled
 			// against 0–99.
 			if (BattlePanel.s_gekirareBool)
 			{
-				er = BattlePanel.s_gekirareEnemyNumber;
-				string[] array = new string[]
+				enemyNumber = BattlePanel.s_gekirareEnemyNumber;
+				string[] mess = new string[]
 				{
 					"激レア!!!",
 					"ExRare!",
 					"ExRare!",
 					"ExRare!"
 				};
-				this.gekirareText.text = LocalizeTextBox.SetLanguage(array);
+				this.gekirareText.text = LocalizeTextBox.SetLanguage(mess);
 				this.gekirareText.gameObject.SetActive(true);
 			}
 			else
@@ -297,24 +295,24 @@ public class BattlePanel : PanelParent
 				if (ran < LineCanvas.s_mapRareRate)
 				{
 					this.gekirareText.gameObject.SetActive(true);
-					string[] array2 = new string[]
+					string[] mess = new string[]
 					{
 						"ちょいレア!",
 						"Rare!",
 						"Rare!",
 						"Rare!"
 					};
-					this.gekirareText.text = LocalizeTextBox.SetLanguage(array2);
-					er = LineCanvas.s_mapRareNunber;
+					this.gekirareText.text = LocalizeTextBox.SetLanguage(mess);
+					enemyNumber = LineCanvas.s_mapRareNumber;
 				}
 				else
 				{
 					this.gekirareText.gameObject.SetActive(false);
 					// The max is inclusive because the int Random.Range excludes its upper bound.
-					er = UnityEngine.Random.Range(SavableSingleton<SaveData>.Instance.minSelectEnemyNum, SavableSingleton<SaveData>.Instance.maxSelectEnemyNum + 1);
+					enemyNumber = UnityEngine.Random.Range(SavableSingleton<SaveData>.Instance.minSelectEnemyNum, SavableSingleton<SaveData>.Instance.maxSelectEnemyNum + 1);
 				}
 			}
-			this.bEnemy.EnemyInit(er, SavableSingleton<SaveData>.Instance.nowEnemyLevel);
+			this.bEnemy.EnemyInit(enemyNumber, SavableSingleton<SaveData>.Instance.nowEnemyLevel);
 			if (Application.systemLanguage == SystemLanguage.Japanese)
 			{
 				this.battleText.SetText("Lv." + SavableSingleton<SaveData>.Instance.nowEnemyLevel + "の敵が現れた!!\n画面をタップすると戦闘が始まります。");

@@ -14,106 +14,106 @@ public class BattleWin : MonoBehaviour
 			// Drop kind: 0 is weapon, 1 is armor, 2 is accessory. Any other value shows the get
 			// panel with no item set.
 			int syurui = this.battlePanel.bEnemy.dropSyurui;
-			int num = this.battlePanel.bEnemy.dropNumber;
+			int number = this.battlePanel.bEnemy.dropNumber;
 			if (syurui == 0)
 			{
-				SoubiMaster sou = CommonCanvas.s_CommonCanvas.bukiMasterTable.All[num];
+				SoubiMaster sm = CommonCanvas.s_CommonCanvas.bukiMasterTable.All[number];
 				// StarRate starts at 1, so the frame index is StarRate-1.
-				this.getImageFrame.sprite = CommonCanvas.s_CommonCanvas.starRateFrameList[sou.StarRate - 1];
-				this.getImage.sprite = CommonCanvas.s_CommonCanvas.bukiImageList[sou.ImageNumber];
+				this.getImageFrame.sprite = CommonCanvas.s_CommonCanvas.starRateFrameList[sm.StarRate - 1];
+				this.getImage.sprite = CommonCanvas.s_CommonCanvas.bukiImageList[sm.ImageNumber];
 				if (Application.systemLanguage == SystemLanguage.Japanese)
 				{
-					this.getName.text = sou.Name_ja;
+					this.getName.text = sm.Name_ja;
 				}
 				else if (Application.systemLanguage == SystemLanguage.Korean)
 				{
-					this.getName.text = sou.Name_kan;
+					this.getName.text = sm.Name_kan;
 				}
 				else if (Application.systemLanguage == SystemLanguage.Chinese || Application.systemLanguage == SystemLanguage.ChineseSimplified || Application.systemLanguage == SystemLanguage.ChineseTraditional)
 				{
-					this.getName.text = sou.Name_chu;
+					this.getName.text = sm.Name_chu;
 				}
 				else
 				{
-					this.getName.text = sou.Name_en;
+					this.getName.text = sm.Name_en;
 				}
 				// The first copy marks the item owned and shows NEW; each later copy adds 1 to
 				// plusAmount.
-				int a = SavableSingleton<SaveData>.Instance.bukiSaveDataList[num].getBoolInt;
-				if (a == 0)
+				int getBool = SavableSingleton<SaveData>.Instance.bukiSaveDataList[number].getBoolInt;
+				if (getBool == 0)
 				{
-					SavableSingleton<SaveData>.Instance.bukiSaveDataList[num].getBoolInt = 1;
+					SavableSingleton<SaveData>.Instance.bukiSaveDataList[number].getBoolInt = 1;
 					this.newImageObject.SetActive(true);
 				}
 				else
 				{
-					SavableSingleton<SaveData>.Instance.bukiSaveDataList[num].plusAmount += 1;
+					SavableSingleton<SaveData>.Instance.bukiSaveDataList[number].plusAmount += 1;
 					this.newImageObject.SetActive(false);
 				}
 			}
 			else if (syurui == 1)
 			{
-				SoubiMaster sou2 = CommonCanvas.s_CommonCanvas.bouguMasterTable.All[num];
-				this.getImageFrame.sprite = CommonCanvas.s_CommonCanvas.starRateFrameList[sou2.StarRate - 1];
-				this.getImage.sprite = CommonCanvas.s_CommonCanvas.bouguImageList[sou2.ImageNumber];
+				SoubiMaster sm = CommonCanvas.s_CommonCanvas.bouguMasterTable.All[number];
+				this.getImageFrame.sprite = CommonCanvas.s_CommonCanvas.starRateFrameList[sm.StarRate - 1];
+				this.getImage.sprite = CommonCanvas.s_CommonCanvas.bouguImageList[sm.ImageNumber];
 				if (Application.systemLanguage == SystemLanguage.Japanese)
 				{
-					this.getName.text = sou2.Name_ja;
+					this.getName.text = sm.Name_ja;
 				}
 				else if (Application.systemLanguage == SystemLanguage.Korean)
 				{
-					this.getName.text = sou2.Name_kan;
+					this.getName.text = sm.Name_kan;
 				}
 				else if (Application.systemLanguage == SystemLanguage.Chinese || Application.systemLanguage == SystemLanguage.ChineseSimplified || Application.systemLanguage == SystemLanguage.ChineseTraditional)
 				{
-					this.getName.text = sou2.Name_chu;
+					this.getName.text = sm.Name_chu;
 				}
 				else
 				{
-					this.getName.text = sou2.Name_en;
+					this.getName.text = sm.Name_en;
 				}
-				int a = SavableSingleton<SaveData>.Instance.bouguSaveDataList[num].getBoolInt;
-				if (a == 0)
+				int getBool = SavableSingleton<SaveData>.Instance.bouguSaveDataList[number].getBoolInt;
+				if (getBool == 0)
 				{
-					SavableSingleton<SaveData>.Instance.bouguSaveDataList[num].getBoolInt = 1;
+					SavableSingleton<SaveData>.Instance.bouguSaveDataList[number].getBoolInt = 1;
 					this.newImageObject.SetActive(true);
 				}
 				else
 				{
-					SavableSingleton<SaveData>.Instance.bouguSaveDataList[num].plusAmount += 1;
+					SavableSingleton<SaveData>.Instance.bouguSaveDataList[number].plusAmount += 1;
 					this.newImageObject.SetActive(false);
 				}
 			}
 			else if (syurui == 2)
 			{
-				AkuseMaster akuse = CommonCanvas.s_CommonCanvas.akuseMasterTable.All[num];
-				this.getImageFrame.sprite = CommonCanvas.s_CommonCanvas.starRateFrameList[akuse.StarRate - 1];
-				this.getImage.sprite = CommonCanvas.s_CommonCanvas.akuseImageList[akuse.ImageNumber];
+				AkuseMaster am = CommonCanvas.s_CommonCanvas.akuseMasterTable.All[number];
+				this.getImageFrame.sprite = CommonCanvas.s_CommonCanvas.starRateFrameList[am.StarRate - 1];
+				this.getImage.sprite = CommonCanvas.s_CommonCanvas.akuseImageList[am.ImageNumber];
 				if (Application.systemLanguage == SystemLanguage.Japanese)
 				{
-					this.getName.text = akuse.Name_ja;
+					this.getName.text = am.Name_ja;
 				}
 				else if (Application.systemLanguage == SystemLanguage.Korean)
 				{
-					this.getName.text = akuse.Name_kan;
+					this.getName.text = am.Name_kan;
 				}
 				else if (Application.systemLanguage == SystemLanguage.Chinese || Application.systemLanguage == SystemLanguage.ChineseSimplified || Application.systemLanguage == SystemLanguage.ChineseTraditional)
 				{
-					this.getName.text = akuse.Name_chu;
+					this.getName.text = am.Name_chu;
 				}
 				else
 				{
-					this.getName.text = akuse.Name_en;
+					this.getName.text = am.Name_en;
 				}
-				int a = SavableSingleton<SaveData>.Instance.akuseSaveDataList[num].getBoolInt;
-				if (a == 0)
+				int getBool = SavableSingleton<SaveData>.Instance.akuseSaveDataList[number].getBoolInt;
+				if (getBool == 0)
 				{
-					SavableSingleton<SaveData>.Instance.akuseSaveDataList[num].getBoolInt = 1;
+					SavableSingleton<SaveData>.Instance.akuseSaveDataList[number].getBoolInt = 1;
 					this.newImageObject.SetActive(true);
 				}
 				else
 				{
-					SavableSingleton<SaveData>.Instance.akuseSaveDataList[num].plusAmount += 1;
+					SavableSingleton<SaveData>.Instance.akuseSaveDataList[number].plusAmount += 1;
 					this.newImageObject.SetActive(false);
 				}
 			}
@@ -142,8 +142,8 @@ public class BattleWin : MonoBehaviour
 			}
 			else
 			{
-				float per2 = UnityEngine.Random.Range(0f, 100f);
-				if (per2 <= 1.8f)
+				float per = UnityEngine.Random.Range(0f, 100f);
+				if (per <= 1.8f)
 				{
 					SavableSingleton<SaveData>.Instance.moneyData.crystal += 1;
 					this.getSunatokei.gameObject.SetActive(true);

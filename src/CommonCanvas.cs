@@ -247,10 +247,10 @@ public class CommonCanvas : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// num and disc are passed through to the tutorial panel unchanged.
+	/// tutorialNum and disc are passed through to the tutorial panel unchanged.
 	/// </summary>
-	public void OpenTutorialPanel(int num, string disc) {
-		tutorialPanel.TutorialInit(num, disc);
+	public void OpenTutorialPanel(int tutorialNum, string disc) {
+		tutorialPanel.TutorialInit(tutorialNum, disc);
 	}
 	#endregion
 	#region //// Akuse周りの計算を行う ////

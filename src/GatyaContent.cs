@@ -187,9 +187,9 @@ public class GatyaContent : MonoBehaviour
                 if (akuse.Value < 0) {
                     val = "価格 : 非売品";
                 }
-                string str = AkuseContent.SetAkuseText(akuse);
+                string akuseText = AkuseContent.SetAkuseText(akuse);
                 disc = "No." + akuse.SortIndex + " アクセサリー「" + akuse.Name_ja + "」\n"
-                    + str + "\n"
+                    + akuseText + "\n"
                     + "強化度数 : +" + SavableSingleton<SaveData>.Instance.akuseSaveDataList[akuse.SortIndex].plusAmount + "\n"
                     + val;
             }
@@ -198,9 +198,9 @@ public class GatyaContent : MonoBehaviour
                 if (akuse.Value < 0) {
                     val = "Value : 비매품";
                 }
-                string str = AkuseContent.SetAkuseText(akuse);
+                string akuseText = AkuseContent.SetAkuseText(akuse);
                 disc = "No." + akuse.SortIndex + "「" + akuse.Name_kan + "」\n"
-                    + str + "\n"
+                    + akuseText + "\n"
                     + "PLUS : +" + SavableSingleton<SaveData>.Instance.akuseSaveDataList[akuse.SortIndex].plusAmount + "\n"
                     + val;
             }
@@ -211,9 +211,9 @@ public class GatyaContent : MonoBehaviour
                 if (akuse.Value < 0) {
                     val = "Value : 非卖品";
                 }
-                string str = AkuseContent.SetAkuseText(akuse);
+                string akuseText = AkuseContent.SetAkuseText(akuse);
                 disc = "No." + akuse.SortIndex + "「" + akuse.Name_chu + "」\n"
-                    + str + "\n"
+                    + akuseText + "\n"
                     + "PLUS : +" + SavableSingleton<SaveData>.Instance.akuseSaveDataList[akuse.SortIndex].plusAmount + "\n"
                     + val;
             }
@@ -222,9 +222,9 @@ public class GatyaContent : MonoBehaviour
                 if (akuse.Value < 0) {
                     val = "Value : Not for sale";
                 }
-                string str = AkuseContent.SetAkuseText(akuse);
+                string akuseText = AkuseContent.SetAkuseText(akuse);
                 disc = "No." + akuse.SortIndex + "「" + akuse.Name_en + "」\n"
-                    + str + "\n"
+                    + akuseText + "\n"
                     + "PLUS : +" + SavableSingleton<SaveData>.Instance.akuseSaveDataList[akuse.SortIndex].plusAmount + "\n"
                     + val;
             }

@@ -38,24 +38,24 @@ public class GatyaPanel : PanelParent
             bukiRateList.Add(new List<int>());
         }
         for (int i = 0; i < CommonCanvas.s_CommonCanvas.bukiMasterTable.All.Count; i++) {
-            int num = CommonCanvas.s_CommonCanvas.bukiMasterTable.All[i].StarRate - 1;
-            bukiRateList[num].Add(i);
+            int starIndex = CommonCanvas.s_CommonCanvas.bukiMasterTable.All[i].StarRate - 1;
+            bukiRateList[starIndex].Add(i);
         }
 
         for (int i = 0; i < 5; i++) {
             bouguRateList.Add(new List<int>());
         }
         for (int i = 0; i < CommonCanvas.s_CommonCanvas.bouguMasterTable.All.Count; i++) {
-            int num = CommonCanvas.s_CommonCanvas.bouguMasterTable.All[i].StarRate - 1;
-            bouguRateList[num].Add(i);
+            int starIndex = CommonCanvas.s_CommonCanvas.bouguMasterTable.All[i].StarRate - 1;
+            bouguRateList[starIndex].Add(i);
         }
 
         for (int i = 0; i < 5; i++) {
             akuseRateList.Add(new List<int>());
         }
         for (int i = 0; i < CommonCanvas.s_CommonCanvas.akuseMasterTable.All.Count; i++) {
-            int num = CommonCanvas.s_CommonCanvas.akuseMasterTable.All[i].StarRate - 1;
-            akuseRateList[num].Add(i);
+            int starIndex = CommonCanvas.s_CommonCanvas.akuseMasterTable.All[i].StarRate - 1;
+            akuseRateList[starIndex].Add(i);
         }
     }
 
@@ -154,27 +154,27 @@ public class GatyaPanel : PanelParent
         for (int i = 0; i < count; i++) {
             Gatya gatya = new Gatya();
             gatya.syurui = UnityEngine.Random.Range(0, 3);
-            int num = 0;
+            int starIndex = 0;
             float val = UnityEngine.Random.Range(0f, 100f);
             if (val < 5f) {
-                num = 2;
+                starIndex = 2;
             }
             else if (val <= 20f && val >= 5f) {
-                num = 1;
+                starIndex = 1;
             }
             if (gatya.syurui == 0) {
                 // An empty bucket makes Range(0, 0) return 0, and the indexer then throws. Every
                 // type needs at least one item at every star that can be drawn.
-                int randomNum = UnityEngine.Random.Range(0, bukiRateList[num].Count);
-                gatya.indexNumber = bukiRateList[num][randomNum];
+                int randomNum = UnityEngine.Random.Range(0, bukiRateList[starIndex].Count);
+                gatya.indexNumber = bukiRateList[starIndex][randomNum];
             }
             else if (gatya.syurui == 1) {
-                int randomNum = UnityEngine.Random.Range(0, bouguRateList[num].Count);
-                gatya.indexNumber = bouguRateList[num][randomNum];
+                int randomNum = UnityEngine.Random.Range(0, bouguRateList[starIndex].Count);
+                gatya.indexNumber = bouguRateList[starIndex][randomNum];
             }
             else if (gatya.syurui == 2) {
-                int randomNum = UnityEngine.Random.Range(0, akuseRateList[num].Count);
-                gatya.indexNumber = akuseRateList[num][randomNum];
+                int randomNum = UnityEngine.Random.Range(0, akuseRateList[starIndex].Count);
+                gatya.indexNumber = akuseRateList[starIndex][randomNum];
             }
             gatyaList[i] = gatya;
         }
@@ -187,25 +187,25 @@ public class GatyaPanel : PanelParent
         for (int i = 0; i < count; i++) {
             Gatya gatya = new Gatya();
             gatya.syurui = UnityEngine.Random.Range(0, 3);
-            int num = 2;
+            int starIndex = 2;
             float val = UnityEngine.Random.Range(0f, 100f);
             if (val < 5f) {
-                num = 4;
+                starIndex = 4;
             }
             else if (val <= 20f && val >= 5f) {
-                num = 3;
+                starIndex = 3;
             }
             if (gatya.syurui == 0) {
-                int randomNum = UnityEngine.Random.Range(0, bukiRateList[num].Count);
-                gatya.indexNumber = bukiRateList[num][randomNum];
+                int randomNum = UnityEngine.Random.Range(0, bukiRateList[starIndex].Count);
+                gatya.indexNumber = bukiRateList[starIndex][randomNum];
             }
             else if (gatya.syurui == 1) {
-                int randomNum = UnityEngine.Random.Range(0, bouguRateList[num].Count);
-                gatya.indexNumber = bouguRateList[num][randomNum];
+                int randomNum = UnityEngine.Random.Range(0, bouguRateList[starIndex].Count);
+                gatya.indexNumber = bouguRateList[starIndex][randomNum];
             }
             else if (gatya.syurui == 2) {
-                int randomNum = UnityEngine.Random.Range(0, akuseRateList[num].Count);
-                gatya.indexNumber = akuseRateList[num][randomNum];
+                int randomNum = UnityEngine.Random.Range(0, akuseRateList[starIndex].Count);
+                gatya.indexNumber = akuseRateList[starIndex][randomNum];
             }
             gatyaList[i] = gatya;
         }

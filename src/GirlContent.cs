@@ -70,36 +70,36 @@ public class GirlContent : MonoBehaviour
 	/// </summary>
 	public static string SetStatusText(GirlMaster g)
 	{
-		string text = string.Empty;
-		string text2 = string.Empty;
+		string label = string.Empty;
+		string suffix = string.Empty;
 		if (g.SelectAdd == 0)
 		{
-			text2 = string.Empty;
+			suffix = string.Empty;
 		}
 		else
 		{
-			text2 = "%UP";
+			suffix = "%UP";
 		}
 		if (g.SelectStatus == 0)
 		{
-			text = "HP+";
+			label = "HP+";
 		}
 		else if (g.SelectStatus == 1)
 		{
-			text = "ATK+";
+			label = "ATK+";
 		}
 		else if (g.SelectStatus == 2)
 		{
-			text = "DEF+";
+			label = "DEF+";
 		}
 		else if (g.SelectStatus == 3)
 		{
-			text = "SPD+";
+			label = "SPD+";
 		}
 		else if (g.SelectStatus == 4)
 		{
-			text = "LUCK+";
+			label = "LUCK+";
 		}
-		return text + g.Amount + text2;
+		return label + g.Amount + suffix;
 	}
 }

@@ -13,7 +13,7 @@ public class LineCanvas : MonoBehaviour {
 	public float mapRareRate;
 
 	//場番号を静的にコピー
-	public static int s_mapRareNunber;
+	public static int s_mapRareNumber;
 
 	//場の番号の出現補正静的にコピー
 	public static float s_mapRareRate;
@@ -25,7 +25,7 @@ public class LineCanvas : MonoBehaviour {
 
 	void Awake ()
 	{
-		s_mapRareNunber = this.mapRareNumber;
+		s_mapRareNumber = this.mapRareNumber;
 		s_mapRareRate = this.mapRareRate;
 
 		//変更ラインのリスト作り

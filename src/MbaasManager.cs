@@ -156,12 +156,12 @@ public class MbaasManager
 				//新規キャラはそのまま保存する
 				if (objList.Count == 0)
 				{
-					int hanakoKougeki = 0;
+					int tanmatu = 0;
 
 					//ランキングに新規登録するデータ
 					// データストアの"RankingData"クラスのオブジェクトを作成
 					NCMBObject newObj = new NCMBObject("RankingData");
-					newObj["Tanmatu"] = hanakoKougeki; //0:通常
+					newObj["Tanmatu"] = tanmatu; //0:通常
 					newObj["UserId"] = d.userId;//ユーザーIDを保存する
 					newObj["HeroName"] = d.heroName;
 					newObj["Level"] = d.level;

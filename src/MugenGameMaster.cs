@@ -147,9 +147,9 @@ public class MugenGameMaster : MonoBehaviour
 		//それぞれの武器の星レアから、上記のリストに番号を振り分ける
 		for(int i = 0;i<CommonCanvas.s_CommonCanvas.bukiMasterTable.All.Count;i++)
 		{
-			int syurui = CommonCanvas.s_CommonCanvas.bukiMasterTable.All[i].StarRate-1;
+			int starFuri = CommonCanvas.s_CommonCanvas.bukiMasterTable.All[i].StarRate-1;
 			
-			this.bukiRateList[syurui].Add(i);
+			this.bukiRateList[starFuri].Add(i);
 		}
 
 
@@ -166,9 +166,9 @@ public class MugenGameMaster : MonoBehaviour
 		//それぞれの防具の星レアから、上記のリストに番号を振り分ける
 		for(int i = 0;i<CommonCanvas.s_CommonCanvas.bouguMasterTable.All.Count;i++)
 		{
-			int syurui = CommonCanvas.s_CommonCanvas.bouguMasterTable.All[i].StarRate-1;
+			int starFuri = CommonCanvas.s_CommonCanvas.bouguMasterTable.All[i].StarRate-1;
 			
-			this.bouguRateList[syurui].Add(i);
+			this.bouguRateList[starFuri].Add(i);
 		}
 
 
@@ -186,9 +186,9 @@ public class MugenGameMaster : MonoBehaviour
 		//それぞれの悪石の星レアから、上記のリストに番号を振り分ける
 		for(int i = 0;i<CommonCanvas.s_CommonCanvas.akuseMasterTable.All.Count;i++)
 		{
-			int syurui = CommonCanvas.s_CommonCanvas.akuseMasterTable.All[i].StarRate-1;
+			int starFuri = CommonCanvas.s_CommonCanvas.akuseMasterTable.All[i].StarRate-1;
 			
-			this.akuseRateList[syurui].Add(i);
+			this.akuseRateList[starFuri].Add(i);
 		}
 
 

@@ -14,7 +14,7 @@ public class MugenLineCanvas : LineCanvas
 	
 	void Awake ()
 	{
-		LineCanvas.s_mapRareNunber = this.mapRareNumber;
+		LineCanvas.s_mapRareNumber = this.mapRareNumber;
 		LineCanvas.s_mapRareRate = this.mapRareRate;
 		
 		//変更ラインのリスト作り

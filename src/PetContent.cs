@@ -73,6 +73,6 @@ public class PetContent : MonoBehaviour
 	public void PressSelfPet()
 	{
 		SoundManager.Instance.PlaySE(0);
-		CommonCanvas.s_CommonCanvas.petPanel.OpenKakuninPane(this.listIndex);
+		CommonCanvas.s_CommonCanvas.petPanel.OpenKakuninPanel(this.listIndex);
 	}
 }

@@ -56,7 +56,7 @@ public class PetPanel : PanelParent
 	/// Fills the confirmation dialog for the chosen pet. The four language branches differ only in
 	/// the price label and the name field they use.
 	/// </summary>
-	public void OpenKakuninPane(int selectNum)
+	public void OpenKakuninPanel(int selectNum)
 	{
 		if (Application.systemLanguage == SystemLanguage.Japanese)
 		{
@@ -80,8 +80,8 @@ public class PetPanel : PanelParent
 		{
 			this.haveGoldText.text = "GOLD: " + SavableSingleton<SaveData>.Instance.moneyData.gold + " G";
 			this.selectPetNumber = selectNum;
-			int value2 = CommonCanvas.s_CommonCanvas.petMasterTable.All[this.selectPetNumber].Value;
-			if (value2 > SavableSingleton<SaveData>.Instance.moneyData.gold)
+			int value = CommonCanvas.s_CommonCanvas.petMasterTable.All[this.selectPetNumber].Value;
+			if (value > SavableSingleton<SaveData>.Instance.moneyData.gold)
 			{
 				this.buyButton.interactable = false;
 			}
@@ -89,15 +89,15 @@ public class PetPanel : PanelParent
 			{
 				this.buyButton.interactable = true;
 			}
-			this.valueText.text = "Value: " + value2 + " G";
+			this.valueText.text = "Value: " + value + " G";
 			this.kakuninNameText.text = CommonCanvas.s_CommonCanvas.petMasterTable.All[this.selectPetNumber].Name_kan;
 		}
 		else if (Application.systemLanguage == SystemLanguage.Chinese || Application.systemLanguage == SystemLanguage.ChineseSimplified || Application.systemLanguage == SystemLanguage.ChineseTraditional)
 		{
 			this.haveGoldText.text = "GOLD: " + SavableSingleton<SaveData>.Instance.moneyData.gold + " G";
 			this.selectPetNumber = selectNum;
-			int value3 = CommonCanvas.s_CommonCanvas.petMasterTable.All[this.selectPetNumber].Value;
-			if (value3 > SavableSingleton<SaveData>.Instance.moneyData.gold)
+			int value = CommonCanvas.s_CommonCanvas.petMasterTable.All[this.selectPetNumber].Value;
+			if (value > SavableSingleton<SaveData>.Instance.moneyData.gold)
 			{
 				this.buyButton.interactable = false;
 			}
@@ -105,15 +105,15 @@ public class PetPanel : PanelParent
 			{
 				this.buyButton.interactable = true;
 			}
-			this.valueText.text = "Value: " + value3 + " G";
+			this.valueText.text = "Value: " + value + " G";
 			this.kakuninNameText.text = CommonCanvas.s_CommonCanvas.petMasterTable.All[this.selectPetNumber].Name_chu;
 		}
 		else
 		{
 			this.haveGoldText.text = "GOLD: " + SavableSingleton<SaveData>.Instance.moneyData.gold + " G";
 			this.selectPetNumber = selectNum;
-			int value4 = CommonCanvas.s_CommonCanvas.petMasterTable.All[this.selectPetNumber].Value;
-			if (value4 > SavableSingleton<SaveData>.Instance.moneyData.gold)
+			int value = CommonCanvas.s_CommonCanvas.petMasterTable.All[this.selectPetNumber].Value;
+			if (value > SavableSingleton<SaveData>.Instance.moneyData.gold)
 			{
 				this.buyButton.interactable = false;
 			}
@@ -121,7 +121,7 @@ public class PetPanel : PanelParent
 			{
 				this.buyButton.interactable = true;
 			}
-			this.valueText.text = "Value: " + value4 + " G";
+			this.valueText.text = "Value: " + value + " G";
 			this.kakuninNameText.text = CommonCanvas.s_CommonCanvas.petMasterTable.All[this.selectPetNumber].Name_en;
 		}
 		this.kakuninPanel.SetActive(true);

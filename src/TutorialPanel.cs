@@ -13,12 +13,12 @@ public class TutorialPanel : PanelParent
     [SerializeField]
     private Animator anim;
 
-    public void TutorialInit(int num, string disc) {
+    public void TutorialInit(int tutorialNum, string disc) {
         string[] sList = new string[] {
-            "チュートリアル" + num,
-            "Tutorial" + num,
-            "教程" + num,
-            "튜토리얼" + num
+            "チュートリアル" + tutorialNum,
+            "Tutorial" + tutorialNum,
+            "教程" + tutorialNum,
+            "튜토리얼" + tutorialNum
         };
         titleText.text = LocalizeTextBox.SetLanguage(sList);
         discText.text = disc;
