@@ -69,8 +69,8 @@ public class BattleCharacter : MonoBehaviour {
 		} 
 		else 
 		{
-			// statusList[0] is used as max HP. If it is 0, the bar scale is not a finite number.
-			hpBar.localScale = new Vector3 ((float)status.nowHp / (float)status.statusList[0], 1, 1);
+			// If max HP is 0, the bar scale is not a finite number.
+			hpBar.localScale = new Vector3 ((float)status.nowHp / (float)status.statusList[(int)ST.MAX_HP], 1, 1);
 		}
 	}
 }

@@ -211,8 +211,8 @@ public class BattlePanel : PanelParent
 		this.battleStatus = new BattleStatus();
 		// Defence can cut at most 80% of attack, so damage never drops below 20% of the attacker's
 		// value. Example: atk 100 vs def 500 gives 100 - min(80, 500) = 20.
-		this.battleStatus.heroAtk = this.bHero.status.statusList[1] - (long)Mathf.Min(this.bHero.status.statusList[1] * 0.8f, this.bEnemy.status.statusList[2]);
-		this.battleStatus.enemyAtk = this.bEnemy.status.statusList[1] - (long)Mathf.Min(this.bEnemy.status.statusList[1] * 0.8f, this.bHero.status.statusList[2]);
+		this.battleStatus.heroAtk = this.bHero.status.statusList[(int)ST.ATK] - (long)Mathf.Min(this.bHero.status.statusList[(int)ST.ATK] * 0.8f, this.bEnemy.status.statusList[(int)ST.DEF]);
+		this.battleStatus.enemyAtk = this.bEnemy.status.statusList[(int)ST.ATK] - (long)Mathf.Min(this.bEnemy.status.statusList[(int)ST.ATK] * 0.8f, this.bHero.status.statusList[(int)ST.DEF]);
 		// Pet attack is a percentage of hero attack in integer math. Example: heroAtk 150 with
 		// atkRate 30 gives 45.
 		this.battleStatus.petAtk = this.battleStatus.heroAtk * this.pet.atkRate / 100L;

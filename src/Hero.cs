@@ -125,7 +125,7 @@ public class Hero : MonoBehaviour {
 
 			// Each level needs level/7.7 + 17 exp, cut to an integer. Level 2 needs 17, and level
 			// 8 needs 18.
-			nextExp = (int)(status.level / 7.7f + 17);
+			nextExp = (int)(status.level / 7.7f + KOTEI_EXP);
 			nextTotalExp += nextExp;
 
 		}
