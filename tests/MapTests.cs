@@ -36,7 +36,7 @@ public class MapTests : IDisposable
 		Game.Run("wait 1");
 	}
 
-	// ---- 1. Start ----
+	// ---- Start ----
 
 	[Fact]
 	public void Start_FirstRunSetsUpSaveLoadsTablesAndStage()
@@ -69,7 +69,7 @@ public class MapTests : IDisposable
 		Assert.True(CommonCanvas.isTengoku);
 	}
 
-	// ---- 2. Entering a map ----
+	// ---- Entering a map ----
 
 	[Fact]
 	public void EnterMap_BannerHeroAtStartGirlCountMusic()
@@ -93,7 +93,7 @@ public class MapTests : IDisposable
 		Near(2f, -1.5f, Camera.main.transform.position, 0.2f);
 	}
 
-	// ---- 3. Walking by tapping ----
+	// ---- Walking by tapping ----
 
 	[Fact]
 	public void Walk_HeroHeadsToTapFacesItCameraFollowsTimerDrains()
@@ -117,7 +117,7 @@ public class MapTests : IDisposable
 		Assert.True(Game.Save.heroSaveData.battleLimit < limit);
 	}
 
-	// ---- 4. Zones ----
+	// ---- Zones ----
 
 	[Fact]
 	public void Zone_SetsLevelRangeDropsDangerAndRareAlert()
@@ -157,7 +157,7 @@ public class MapTests : IDisposable
 		Assert.Equal(11, BattlePanel.s_gekirareEnemyNumber);
 	}
 
-	// ---- 7. NPCs ----
+	// ---- NPCs ----
 
 	[Fact]
 	public void Npc_TalkGirlFoundLifeDayOnce()
@@ -207,7 +207,7 @@ public class MapTests : IDisposable
 		Assert.Null(GameObject.Find("NPC"));
 	}
 
-	// ---- 8. Pick-ups and tutorials ----
+	// ---- Pick-ups and tutorials ----
 
 	[Fact]
 	public void Pickup_CrystalOnceAndTutorialOnce()
@@ -234,7 +234,7 @@ public class MapTests : IDisposable
 		Assert.Equal(15, Game.Save.moneyData.crystal);
 	}
 
-	// ---- 9. Floors ----
+	// ---- Floors ----
 
 	[Fact]
 	public void Floor_ToMugen1AndBackAtTargetStartPoints()
@@ -251,7 +251,7 @@ public class MapTests : IDisposable
 		Assert.Equal("First Meadow", Canvas.logoPanel.mapNameText.text);
 	}
 
-	// ---- 10. The endless tower ----
+	// ---- The endless tower ----
 
 	[Fact]
 	public void Tower_FloorScaledZoneBossAndNextFloor()
@@ -314,7 +314,7 @@ public class MapTests : IDisposable
 		}
 	}
 
-	// ---- 22. Save and load ----
+	// ---- Save and load ----
 
 	[Fact]
 	public void Save_ReadBackAfterRestartKeepsFields()

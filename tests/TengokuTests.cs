@@ -64,7 +64,7 @@ public class TengokuTests
 
 	static void OpenOptions() => Game.Run("press MenuButton OpenMenuPanel", "press OptionButton OpenOptionPanel");
 
-	// ---- 17. game over ----
+	// ---- game over ----
 
 	[Fact]
 	public void GameOver_ShowsResults_SharesRegistersAndGoesToTengoku()
@@ -109,7 +109,7 @@ public class TengokuTests
 		Assert.Equal(("Taro", "Come at me", 1000), (d.heroName, d.serihu, d.level));
 	}
 
-	// ---- 18. ranking ----
+	// ---- ranking ----
 
 	[Fact]
 	public void Ranking_ListsTopPlayers_OwnRowRed_AdOnceInFiveCloses()
@@ -147,7 +147,7 @@ public class TengokuTests
 	static Func<RankingContent, string> Field(string name) =>
 		c => ((Text)typeof(RankingContent).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(c)).text;
 
-	// ---- 19. match ----
+	// ---- match ----
 
 	[Fact]
 	public void Match_AgainstRegisteredHero_StartsOnce()
@@ -194,7 +194,7 @@ public class TengokuTests
 		Assert.Equal(taisenBoolInt, Game.Save.taisenBoolInt);
 	}
 
-	// ---- 20. video NPC ----
+	// ---- video NPC ----
 
 	[Fact]
 	public void DougaNpc_OffersVideoOnceADay()
@@ -218,7 +218,7 @@ public class TengokuTests
 		Assert.True(Active("DougaPanel"));
 	}
 
-	// ---- 21. test handlers ----
+	// ---- test handlers ----
 
 	[Fact]
 	public void TestHandlers_SendRanking_RegisterOpponent_AddGold()
