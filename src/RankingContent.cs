@@ -1,8 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using System;
-using Random = UnityEngine.Random;
-using UnityEngine.Purchasing;
 
 /// <summary>
 /// One row of the player ranking.

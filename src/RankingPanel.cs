@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Purchasing;
 
 /// <summary>
 /// Lists ranking rows once MbaasManager.s_rankingList has been filled, possibly after an
